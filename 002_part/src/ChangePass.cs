@@ -1,4 +1,3 @@
-using ObvoLixEnums;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,7 +12,7 @@ public class ChangePass : MonoBehaviour
     {
         // The handler is attached once here, so every later ChangePassword result updates the same
         // label.
-        obvolix.OnChangePass += Obvolix_OnChangePass;
+        obvolix.OnChangePassEvent += Obvolix_OnChangePass;
     }
 
     // Update is called once per frame

@@ -1,4 +1,3 @@
-using ObvoLixEnums;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -51,7 +50,7 @@ public class EachLeaguePlace : MonoBehaviour
         // Unity's int Range excludes the upper bound, so the score is between 1 and 49.
         int randomScore = UnityEngine.Random.Range(1, 50) ;
         Debug.Log(randomScore);
-        obvolix.OnSyncLeagueChange += Obvolix_OnSyncLeagueChange;
+        obvolix.OnSyncLeagueEvent += Obvolix_OnSyncLeagueChange;
         // The score is sent as its decimal text under the key "score".
         obvolix.SetDataLeague("score", randomScore.ToString(), leagueId, true);
     }
@@ -65,27 +64,27 @@ public class EachLeaguePlace : MonoBehaviour
     {
         // Like the other request methods, this subscribes on every call, so repeated presses stack
         // handlers.
-        obvolix.OnLeaderLeagueChange += Obvolix_OnLeaderLeagueChange;
+        obvolix.OnLeaderLeagueEvent += Obvolix_OnLeaderLeagueChange;
         obvolix.GetLeagueLeaderBoard(leagueId, myCount.ToString());
     }
     private void Obvolix_OnLeaderLeagueChange(ElteTia.LeaderResults leaderLeagueResults)
     {
         txtResult.text = "LeaderResults: " + leaderLeagueResults.ToString();
-        txtResult.text = txtResult.text + "\n" + obvolix.LeaderLeagueJsonText;
+        txtResult.text = txtResult.text + "\n" + obvolix.LeaderLeagueJsonString;
 
        
     }
 
     public void GetReward()
     {
-        obvolix.OnRewardChange += Obvolix_OnRewardChange;
+        obvolix.OnRewardEvent += Obvolix_OnRewardChange;
         obvolix.GetMyRewards(leagueId);
     }
 
     private void Obvolix_OnRewardChange(ElteTia.RewardResults rewardResults)
     {
         txtResult.text = "RewardResults: " + rewardResults.ToString();
-        txtResult.text = txtResult.text + "\n" + obvolix.RewardJsonText;
+        txtResult.text = txtResult.text + "\n" + obvolix.RewardResultJsonString;
 
         if(rewardResults== ElteTia.RewardResults.success)
         {

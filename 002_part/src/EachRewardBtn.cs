@@ -1,4 +1,3 @@
-using ObvoLixEnums;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,9 +23,9 @@ public class EachRewardBtn : MonoBehaviour
 
     public void SetReward() 
     {
-        // The subscription is removed on most results, but token and network errors keep it, so a
-        // retry adds a second one.
-        myLeague.obvolix.OnSetRewardChange += Obvolix_OnSetRewardChange;
+        // The subscription is removed on success and GetBefore, but Fail keeps it, so a retry
+        // adds a second one.
+        myLeague.obvolix.OnSetRewardEvent += Obvolix_OnSetRewardChange;
         myLeague.obvolix.SetReward(RewardId,myLeague.leagueId,leagueCount);
     }
 
@@ -37,11 +36,7 @@ public class EachRewardBtn : MonoBehaviour
         {
             case ElteTia.SetRewardResults.success:
 
-                myLeague.obvolix.OnSetRewardChange -= Obvolix_OnSetRewardChange;
-                break;
-            case ElteTia.SetRewardResults.success_10_100:
-                
-                myLeague.obvolix.OnSetRewardChange -= Obvolix_OnSetRewardChange;
+                myLeague.obvolix.OnSetRewardEvent -= Obvolix_OnSetRewardChange;
                 // kind and myCount must be numeric strings; int.Parse and float.Parse throw on
                 // anything else, including null.
                 if (int.Parse(kind)>=0)
@@ -55,20 +50,14 @@ public class EachRewardBtn : MonoBehaviour
                         fl = float.Parse(myFl);
                     }
                     fl = fl + float.Parse(myCount);
-                    myLeague.obvolix.SetData(flname,fl.ToString(), ElteTia.SyncType.play);
+                    myLeague.obvolix.SetData(flname,fl.ToString(), ElteTia.SyncType.Sync);
                 }
                 break;
-            case ElteTia.SetRewardResults.multiple_reward_insertion_not_valid:
-                myLeague.obvolix.OnSetRewardChange -= Obvolix_OnSetRewardChange;
+            case ElteTia.SetRewardResults.GetBefore:
+                myLeague.obvolix.OnSetRewardEvent -= Obvolix_OnSetRewardChange;
                 //more than one times insert
                 break;
-            case ElteTia.SetRewardResults.token_Error:
-                break;
-            case ElteTia.SetRewardResults.NetworkError:
-                break;
-            case ElteTia.SetRewardResults.CouldNotFind:
-                myLeague.obvolix.OnSetRewardChange -= Obvolix_OnSetRewardChange;
-                //not found in list
+            case ElteTia.SetRewardResults.Fail:
                 break;
         }
     }

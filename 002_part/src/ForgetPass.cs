@@ -15,9 +15,9 @@ public class ForgetPass : MonoBehaviour {
     /// obvolix must be assigned or this throws.
     /// </summary>
     void Start () {
-        obvolix.OnForgetPassAuthChange += Obvolix_OnForgetPassAuthChange;
-        obvolix.OnSetPassChange += Obvolix_OnSetPassChange;
-        obvolix.OnGetPassWithPhoneChange += Obvolix_OnGetPassWithPhoneChange;
+        obvolix.OnForgetPassAuthEvent += Obvolix_OnForgetPassAuthChange;
+        obvolix.OnSetPassEvent += Obvolix_OnSetPassChange;
+        obvolix.OnGetPassWithPhoneEvent += Obvolix_OnGetPassWithPhoneChange;
     }
     
     void Update () {

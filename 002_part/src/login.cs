@@ -10,9 +10,9 @@ public class login : MonoBehaviour {
     
     public Text txtResult;
 	void Start () {
-		obvolix.OnLoginChange += Obvolix_OnLoginChange;
-        obvolix.OnResendCodeTaiedChange += Obvolix_OnResendCodeTaiedChange;
-        obvolix.OnCodeTaiedChange += Obvolix_OnCodeTaiedChange;
+		obvolix.OnLoginEvent += Obvolix_OnLoginChange;
+        obvolix.OnResendCodeTaiedEvent += Obvolix_OnResendCodeTaiedChange;
+        obvolix.OnCodeTaiedEvent += Obvolix_OnCodeTaiedChange;
 
     }
 	

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+// The engine's scene and the player's folder are one per process, so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Plays the host's part for a test: a scene of its own, frames, and a folder of its own.</summary>
+static class Play
+{
+    public static ElteTia NewGame(string apiKey = "test-key")
+    {
+        Clear();
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "obvolix-tests", Guid.NewGuid().ToString("N")));
+        var game = new GameObject("ElteTia").AddComponent<ElteTia>();
+        game.ApiKey = apiKey;
+        Application.RunFrame();
+        return game;
+    }
+
+    public static T Add<T>(ElteTia game) where T : Component, new() => game.gameObject.AddComponent<T>();
+
+    public static ObvolixFunc Func => (ObvolixFunc)UnityEngine.Object.FindObjectOfType(typeof(ObvolixFunc));
+
+    /// <summary>Runs frames until done() holds, for at most the given seconds.</summary>
+    public static bool Until(Func<bool> done, double seconds = 20)
+    {
+        var end = DateTime.Now.AddSeconds(seconds);
+        while (!done())
+        {
+            if (DateTime.Now > end) return false;
+            Application.RunFrame();
+            Thread.Sleep(5);
+        }
+        return true;
+    }
+
+    public static void Frames(double seconds) => Until(() => false, seconds);
+
+    private static void Clear()
+    {
+        UnityEngine.Object o;
+        while ((o = UnityEngine.Object.FindObjectOfType(typeof(Component))) != null)
+            UnityEngine.Object.Destroy(((Component)o).gameObject);
+        Application.RunFrame();
+    }
+}

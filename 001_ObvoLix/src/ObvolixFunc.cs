@@ -341,7 +341,7 @@ public class ObvolixFunc : MonoBehaviour
     //Get Information of Player Country
     public IEnumerator GetCountry()
     {
-        string pstVal = readFile(FolderPath, "cst.arp");
+        string pstVal = readFile("", "cst.arp");
         if (pstVal.CompareTo("") == 0 || pstVal.Contains("none"))
         {
             UnityWebRequest www = UnityWebRequest.Get("http://ip-api.com/json");
@@ -389,27 +389,27 @@ public class ObvolixFunc : MonoBehaviour
         FolderPathLog = "log";
         FolderPathMe = Application.companyName + Application.productName;
 
-        DirectoryInfo dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath);
+        DirectoryInfo dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath);
         if (!dir.Exists)
         {
             dir.Create();
         }
-        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath + "\\" + FolderPathCh);
+        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderPathCh);
         if (!dir.Exists)
         {
             dir.Create();
         }
-        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath + "\\" + FolderPathDt);
+        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderPathDt);
         if (!dir.Exists)
         {
             dir.Create();
         }
-        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath + "\\" + FolderPathMe);
+        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderPathMe);
         if (!dir.Exists)
         {
             dir.Create();
         }
-        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath + "\\" + FolderPathLog);
+        dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderPathLog);
         if (!dir.Exists)
         {
             dir.Create();
@@ -418,13 +418,13 @@ public class ObvolixFunc : MonoBehaviour
     public string readFile(string FolderName, string FileName)
     {
         string rt = "";
-        if (!File.Exists(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath + "\\" + FolderName + "\\" + FileName))
+        if (!File.Exists(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderName + "/" + FileName))
         {
             rt = "";
         }
         else
         { 
-            string val = File.ReadAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath + "\\" + FolderName + "\\" + FileName);
+            string val = File.ReadAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderName + "/" + FileName);
             string dval = CryptoHelper.Decrypt(val);
             if (dval.CompareTo("0") != 0)
             {
@@ -442,12 +442,12 @@ public class ObvolixFunc : MonoBehaviour
         string ncnCont = CryptoHelper.Encrypt(Content);
         if (FolderName == "obvolix")
         {
-            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderName + "\\" + FileName, ncnCont);
+            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderName + "/" + FileName, ncnCont);
 
         }
         else
         {
-            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath + "\\" + FolderName + "\\" + FileName, ncnCont);
+            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderName + "/" + FileName, ncnCont);
 
         }
     }
@@ -460,7 +460,7 @@ public class ObvolixFunc : MonoBehaviour
         FolderPathLog = "log";
         FolderPathMe = Application.companyName + Application.productName;
         Debug.Log(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData));
-        DirectoryInfo dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\" + FolderPath);
+        DirectoryInfo dir = new DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath);
         if (dir.Exists)
         {
             dir.Delete(true);

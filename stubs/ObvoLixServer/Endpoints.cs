@@ -9,6 +9,7 @@ namespace ObvoLixServer
         public static void Map(Dictionary<string, Func<Request, string>> map, State s)
         {
             MapStart(map, s);
+            MapRegistration(map, s);
             MapAccounts(map, s);
             MapData(map, s);
             MapLeagues(map, s);

@@ -48,7 +48,9 @@ static class Play
     {
         _ = Server;
         Clear();
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "obvolix-tests", Guid.NewGuid().ToString("N")));
+        string folder = Path.Combine(Path.GetTempPath(), "obvolix-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", folder);
         var game = new GameObject("ElteTia").AddComponent<ElteTia>();
         game.ApiKey = apiKey;
         Application.RunFrame();

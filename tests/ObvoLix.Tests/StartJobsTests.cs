@@ -29,7 +29,9 @@ public class StartJobsTests
         string pid = Registered(game);
         game.GetUserName();
 
-        Assert.True(Play.Until(() => game.GetUserName() == "player_" + pid));
+        // Each call asks the server again until the name is stored, so the test waits for the file.
+        Assert.True(Play.Until(() => Play.Func.readFile("dt", "un15.arp") != ""));
+        Assert.Equal("player_" + pid, game.GetUserName());
         Assert.Equal("player_" + pid, game.GetNickName());
         Assert.Equal("none", game.GetPhoneNo());
         Assert.Equal(CryptoHelperClSln.CryptoHelper.Decrypt(game.GetDeviceUniqueId()),

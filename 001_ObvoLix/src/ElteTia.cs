@@ -1129,6 +1129,7 @@ public class ElteTia : MonoBehaviour
                     syncResult = ElteTia.SyncResults.Loading;
                     break;
                 case "3":
+				    IsSyncData = false;
                     syncResult = ElteTia.SyncResults.NotRegistered;
                     break;
             }

@@ -27,6 +27,7 @@ public class ChangeNickNameCl : MonoBehaviour
     private IEnumerator _ChangeNickName(string newNickName)
     {func = GetComponent<ObvolixFunc>();
         IsChangeNickNameBeg = true;
+        IsChangeNickName = false;
         changeNickNameResult = "2";
 
         WWWForm frm = new WWWForm();

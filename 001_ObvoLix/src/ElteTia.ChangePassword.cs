@@ -28,6 +28,7 @@ public class ChangePasswordCl : MonoBehaviour
     {
         func = GetComponent<ObvolixFunc>();
         IsChangePassBeg = true;
+        IsChangePass = false;
         ChangePassResult = "2";
 
 

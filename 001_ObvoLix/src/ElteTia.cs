@@ -2567,6 +2567,7 @@ public class ElteTia : MonoBehaviour
     public delegate void OnChangePassDelegate(ChangePassResult ChangePassResult);
 
     bool IsChangePass = false;
+    bool InputProblemChangePass = false;
     private ChangePassResult changePassResult = ChangePassResult.NotInitialized;
 
 	// تابعی برای تغییر پسورد
@@ -2581,12 +2582,15 @@ public class ElteTia : MonoBehaviour
 			}
 	        if (isInisialized) {
 	        	if (oldPass.Trim() == "") {
+	        		InputProblemChangePass = true;
 	        		changePassResult = ChangePassResult.passIncorrect;
 	        		IsChangePass = true;
 	        	} else if (newPass.Trim() == "") {
+	        		InputProblemChangePass = true;
 	        		changePassResult = ChangePassResult.passIncorrect;
 	        		IsChangePass = true;
 	        	} else if (newPass.Trim() != newPassConfrimed.Trim()) {
+	        		InputProblemChangePass = true;
 	        		changePassResult = ChangePassResult.NotEqual;
 	        		IsChangePass = true;
 	        	} else {
@@ -2611,6 +2615,13 @@ public class ElteTia : MonoBehaviour
 	}
     private void CheckChangePasswordResult() {
 	    if (IsChangePass) {
+		    if (InputProblemChangePass) {
+			    IsChangePass = false;
+			    InputProblemChangePass = false;
+			    if (OnChangePassEvent != null)
+				    OnChangePassEvent(changePassResult);
+			    return;
+		    }
 		    string result = "";
 		    if (Application.platform == RuntimePlatform.Android)
 		    {
@@ -2628,6 +2639,11 @@ public class ElteTia : MonoBehaviour
 				    changePassResult = ChangePassResult.NotInitialized;
 				    IsChangePass = false;
 				    break;
+			    case "-2":
+				    changePassResult = ChangePassResult.passIncorrect;
+				    IsChangePass = false;
+				    break;
+			    case "-3":
 			    case "-4":
 				    changePassResult = ChangePassResult.Fail;
 				    IsChangePass = false;
@@ -2654,6 +2670,7 @@ public class ElteTia : MonoBehaviour
     public delegate void OnChangeNickNameDelegate(ChangeNickNameResult ChangeNickNameResult);
 
     bool IsChangeNickName = false;
+    bool InputProblemChangeNickName = false;
     private ChangeNickNameResult changeNickNameResult = ChangeNickNameResult.NotInitialized;
 
 	// تابعی برای تغییر نام کاربری در لیدربرد
@@ -2668,6 +2685,7 @@ public class ElteTia : MonoBehaviour
 			}
 	        if (isInisialized) {
 	        	if (newNickName.Trim() == "") {
+	        		InputProblemChangeNickName = true;
 	        		changeNickNameResult = ChangeNickNameResult.emptyNickName;
 	        		IsChangeNickName = true;
 	        	} else {
@@ -2692,6 +2710,13 @@ public class ElteTia : MonoBehaviour
 	}
     private void CheckChangeNickNameResult() {
 	    if (IsChangeNickName) {
+		    if (InputProblemChangeNickName) {
+			    IsChangeNickName = false;
+			    InputProblemChangeNickName = false;
+			    if (OnChangeNickNameEvent != null)
+				    OnChangeNickNameEvent(changeNickNameResult);
+			    return;
+		    }
 		    string result = "";
 		    if (Application.platform == RuntimePlatform.Android)
 		    {
@@ -2711,6 +2736,8 @@ public class ElteTia : MonoBehaviour
 				    changeNickNameResult = ChangeNickNameResult.NotInitialized;
 				    IsChangeNickName = false;
 				    break;
+			    case -2:
+			    case -3:
 			    case -4:
 				    changeNickNameResult = ChangeNickNameResult.Fail;
 				    IsChangeNickName = false;
@@ -4286,6 +4313,7 @@ public class ElteTia : MonoBehaviour
 				}
 			}
         } else {
+        	InputProblemChangeUsername = true;
         	changeUsernameResult = ChangeUsernameResult.mustLogin;
         	isChangeUsername = true;
         }
@@ -4400,6 +4428,7 @@ public class ElteTia : MonoBehaviour
 				}
 			}
         } else {
+        	InputProblemSetPhoneNo = true;
         	setPhoneNoResult = SetPhoneNoResult.mustLogin;
         	isSetPhoneNo = true;
         }

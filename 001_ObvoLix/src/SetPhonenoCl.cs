@@ -148,6 +148,7 @@ public class SetPhonenoCl : MonoBehaviour {
     {
         func = GetComponent<ObvolixFunc>();
         IsCheckCodeTaiedBegSetPhoneNo = true;
+        IsCheckCodeTaiedSetPhoneNo = false;
         func.CodeTaied = func.readFile(func.FolderPathDt, "act15.arp");
         int cnt = -1;
         int.TryParse(_CodeTaied, out cnt);

@@ -1850,6 +1850,7 @@ public class ElteTia : MonoBehaviour
 	public void CheckCodeTaied(string CodeTaied) {
 
             IsGetCodeTaied = true;
+            codeTaiedResult = CodeTaiedResult.none;
             if (Application.platform == RuntimePlatform.Android)
             {
 	            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
@@ -1913,6 +1914,7 @@ public class ElteTia : MonoBehaviour
 	public void CheckCodeTaiedLogin(string CodeTaied) {
 
             IsGetCodeTaied = true;
+            codeTaiedResult = CodeTaiedResult.none;
             if (Application.platform == RuntimePlatform.Android)
             {
 	            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");

@@ -268,6 +268,7 @@ if(func.isDebug){
 IEnumerator _LoginCheckCodeTaied(string _CodeTaied){
 	func=GetComponent<ObvolixFunc>();
 	IsCheckCodeTaiedBegLogin=true;
+	IsCheckCodeTaiedLogin=false;
 	func.CodeTaied=func.readFile(func.FolderPathDt,"act15.arp");
 
 		int cnt=-1;

@@ -340,6 +340,7 @@ public class RegisterCl : MonoBehaviour {
     {
         func = GetComponent<ObvolixFunc>();
         IsCheckCodeTaiedBeg = true;
+        IsCheckCodeTaied = false;
         func.CodeTaied = func.readFile(func.FolderPathDt, "act15.arp");
         int cnt = -1;
         int.TryParse(_CodeTaied, out cnt);

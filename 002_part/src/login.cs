@@ -52,15 +52,9 @@ public class login : MonoBehaviour {
     }
     private void Obvolix_OnResendCodeTaiedChange(ElteTia.CodeTaiedResult CodeTaiedResult)
     {
-        // Remaining wait is 60 seconds minus delayNeeded, truncated to whole seconds: delayNeeded
-        // 45.7 gives 14.
-        int mustWaitTime = (int)(60f - obvolix.delayNeeded);
-        // After 60 seconds the difference goes negative (delayNeeded 75 gives -15), so it is shown
-        // as 0.
-        if (mustWaitTime < 0)
-        {
-            mustWaitTime = 0;
-        }
+        // delayNeeded already holds the whole seconds still to wait (CodeTaiedCl.GetTimeForResendCodeTaied),
+        // 0 once a resend is allowed.
+        int mustWaitTime = (int)obvolix.delayNeeded;
         txtResult.text = "CodeTaiedResult:" + CodeTaiedResult.ToString() + " --- mustWaitTime:" + mustWaitTime;
     }
     private void Obvolix_OnCodeTaiedChange(ElteTia.CodeTaiedResult CodeTaiedResult)

@@ -1851,6 +1851,7 @@ public class ElteTia : MonoBehaviour
 	public void CheckCodeTaied(string CodeTaied) {
 
             IsGetCodeTaied = true;
+            codeTaiedResult = CodeTaiedResult.none;
             if (Application.platform == RuntimePlatform.Android)
             {
 	            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
@@ -1914,6 +1915,7 @@ public class ElteTia : MonoBehaviour
 	public void CheckCodeTaiedLogin(string CodeTaied) {
 
             IsGetCodeTaied = true;
+            codeTaiedResult = CodeTaiedResult.none;
             if (Application.platform == RuntimePlatform.Android)
             {
 	            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");

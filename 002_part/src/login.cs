@@ -52,8 +52,8 @@ public class login : MonoBehaviour {
     }
     private void Obvolix_OnResendCodeTaiedChange(ElteTia.CodeTaiedResult CodeTaiedResult)
     {
-        // delayNeeded already holds the whole seconds still to wait (CodeTaiedCl.GetTimeForResendCodeTaied),
-        // 0 once a resend is allowed.
+        // delayNeeded already holds the whole seconds still to wait (see
+        // CodeTaiedCl.GetTimeForResendCodeTaied), 0 once a resend is allowed.
         int mustWaitTime = (int)obvolix.delayNeeded;
         txtResult.text = "CodeTaiedResult:" + CodeTaiedResult.ToString() + " --- mustWaitTime:" + mustWaitTime;
     }

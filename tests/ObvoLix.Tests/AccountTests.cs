@@ -183,8 +183,10 @@ public class AccountTests
         demo.SetPass();
         Assert.True(Play.Until(() => demo.txtResult.text == "SetPassResult:success"));
 
-        // A password login needs LoginUser.php; the server now holds the new password for it.
-        Assert.Equal("new-pass", p.Password);
+        var login = ElteTia.LoginResult.none;
+        game.OnLoginEvent += r => login = r;
+        game.LoginUserWithPass(p.Username, "new-pass");
+        Assert.True(Play.Until(() => login == ElteTia.LoginResult.success));
     }
 
     [Fact]

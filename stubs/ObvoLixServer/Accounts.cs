@@ -49,7 +49,7 @@ namespace ObvoLixServer
                 if (s.Players.Any(o => o != p && o.Phone == r["phoneno"])) return E(Json(new { pid = p.Pid, cTaied = "-2" }));
                 string code = s.NewCode();
                 s.PhoneToSet[p.Pid] = r["phoneno"];
-                s.Send(r["phoneno"], code);
+                s.Send(r["phoneno"], "ObvoLix verification code: " + code);
                 return E(Json(new { pid = p.Pid, cTaied = code }));
             };
             map["SetPhoneNoUser"] = r =>
@@ -79,14 +79,14 @@ namespace ObvoLixServer
             {
                 var p = s.Players.FirstOrDefault(o => o.Phone == r["phoneno"]);
                 if (p == null) return E("-1");
-                s.Send(p.Phone, p.Password);
+                s.Send(p.Phone, "ObvoLix password: " + p.Password);
                 return E("1");
             };
             map["GetPassWithMail"] = r =>
             {
                 var p = s.Players.FirstOrDefault(o => o.Mail == r["email"]);
                 if (p == null) return E("-1");
-                s.Send(p.Mail, p.Password);
+                s.Send(p.Mail, "ObvoLix password: " + p.Password);
                 return E("1");
             };
             map["LogOut"] = r =>

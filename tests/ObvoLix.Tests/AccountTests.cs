@@ -149,7 +149,7 @@ public class AccountTests
         LogIn(p);
         Set(other.Phone);
         Set(phone);
-        string sent = Play.Server.Sent.Last(m => m.To == phone).Text;
+        string sent = Play.Server.Sent.Last(m => m.To == phone).Text.Split(' ').Last();
         Check(sent == "12345" ? "12346" : "12345");
         Check(sent);
         Play.Frames(0.2);
@@ -207,8 +207,8 @@ public class AccountTests
         game.GetPassWithMail(p.Mail, false);
         Assert.True(Play.Until(() => byMail == ElteTia.GetPassWithMailResult.success));
 
-        Assert.Contains((p.Phone, "secret"), Play.Server.Sent);
-        Assert.Contains((p.Mail, "secret"), Play.Server.Sent);
+        Assert.Contains((p.Phone, "ObvoLix password: secret"), Play.Server.Sent);
+        Assert.Contains((p.Mail, "ObvoLix password: secret"), Play.Server.Sent);
     }
 
     [Fact]

@@ -2794,6 +2794,7 @@ public class ElteTia : MonoBehaviour
 					    getLeagueResultResult = GetLeagueResult.NotInitialized;
 					    break;
 				    case "0":
+				    case "none":
 					    IsGetLeagues = false;
 					    getLeagueResultResult = GetLeagueResult.Fail;
 					    break;
@@ -2895,6 +2896,7 @@ public class ElteTia : MonoBehaviour
 				    GetJoinLeagueResultResult = GetJoinLeagueResult.NotInitialized;
 				    break;
 			    case "0":
+			    case "none":
 				    IsGetJoinLeagues = false;
 				    GetJoinLeagueResultResult = GetJoinLeagueResult.Fail;
 				    break;
@@ -2983,6 +2985,7 @@ public class ElteTia : MonoBehaviour
 				    getSavedLeagueDataResult = GetSavedLeagueDataResult.NotInitialized;
 				    break;
 			    case "0":
+			    case "none":
 				    IsGetSavedLeagueDatas = false;
 				    getSavedLeagueDataResult = GetSavedLeagueDataResult.Fail;
 				    break;

@@ -2824,6 +2824,7 @@ public class ElteTia : MonoBehaviour
 					    getLeagueResultResult = GetLeagueResult.NotInitialized;
 					    break;
 				    case "0":
+				    case "none":
 					    IsGetLeagues = false;
 					    getLeagueResultResult = GetLeagueResult.Fail;
 					    break;
@@ -2925,6 +2926,7 @@ public class ElteTia : MonoBehaviour
 				    GetJoinLeagueResultResult = GetJoinLeagueResult.NotInitialized;
 				    break;
 			    case "0":
+			    case "none":
 				    IsGetJoinLeagues = false;
 				    GetJoinLeagueResultResult = GetJoinLeagueResult.Fail;
 				    break;
@@ -3013,6 +3015,7 @@ public class ElteTia : MonoBehaviour
 				    getSavedLeagueDataResult = GetSavedLeagueDataResult.NotInitialized;
 				    break;
 			    case "0":
+			    case "none":
 				    IsGetSavedLeagueDatas = false;
 				    getSavedLeagueDataResult = GetSavedLeagueDataResult.Fail;
 				    break;

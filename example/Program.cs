@@ -18,7 +18,9 @@ using UnityEngine.UI;
 static class Program
 {
     static readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
+    /// <summary>Each Text that is watched, with what it showed last.</summary>
     static readonly Dictionary<Text, string> shown = new Dictionary<Text, string>();
+    static EachLeaguePlace league;
     static readonly Dictionary<string, string> events = new Dictionary<string, string>();
     static DateTime lastOutput = DateTime.Now;
 
@@ -37,7 +39,7 @@ static class Program
         Build<login>(game);
         Build<ChangePass>(game);
         Build<ForgetPass>(game);
-        var league = Build<EachLeaguePlace>(game);
+        league = Build<EachLeaguePlace>(game);
         var template = new GameObject("refRewardBtn");
         template.transform.parent = league.transform;
         template.AddComponent<EachRewardBtn>().txtName = template.AddComponent<Text>();
@@ -52,7 +54,7 @@ static class Program
             if (input.TryTake(out var line, 10))
             {
                 Console.WriteLine("> " + line);
-                try { Run(line.Trim(), league); }
+                try { Run(line.Trim()); }
                 catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
             }
         }
@@ -69,7 +71,12 @@ static class Program
         foreach (var f in typeof(T).GetFields())
         {
             if (f.FieldType == typeof(ElteTia)) f.SetValue(script, game);
-            if (f.FieldType == typeof(Text)) f.SetValue(script, new GameObject(go.name + "." + f.Name).AddComponent<Text>());
+            if (f.FieldType == typeof(Text))
+            {
+                var text = new GameObject(go.name + "." + f.Name).AddComponent<Text>();
+                f.SetValue(script, text);
+                shown[text] = "";
+            }
             if (f.FieldType == typeof(InputField)) f.SetValue(script, new GameObject(go.name + "." + f.Name).AddComponent<InputField>());
         }
         return script;
@@ -88,23 +95,20 @@ static class Program
         lastOutput = DateTime.Now;
     }
 
+    /// <summary>Runs a frame, then prints each Text of the scene and of the reward buttons that changed.</summary>
     static void Frame()
     {
         Application.RunFrame();
-        var league = objects["EachLeaguePlace"].GetComponent<EachLeaguePlace>();
-        var texts = (league.RewardBtns ?? new List<GameObject>()).Select(o => o.GetComponent<Text>()).ToList();
-        foreach (var script in objects.Values.Select(o => o.GetComponent<MonoBehaviour>()))
-            texts.AddRange(script.GetType().GetFields().Where(f => f.FieldType == typeof(Text)).Select(f => (Text)f.GetValue(script)).Where(t => t != null));
-        foreach (var t in texts.Distinct())
+        var buttons = (league.RewardBtns ?? new List<GameObject>()).Select(o => o.GetComponent<Text>());
+        foreach (var t in shown.Keys.Concat(buttons).Distinct().ToList())
         {
-            if (shown.TryGetValue(t, out var last) && last == t.text) continue;
-            if (!shown.ContainsKey(t) && t.text == "") { shown[t] = ""; continue; }
+            if ((shown.TryGetValue(t, out var last) ? last : "") == t.text) continue;
             shown[t] = t.text;
             Print(t.gameObject.name + ": " + t.text);
         }
     }
 
-    static void Run(string line, EachLeaguePlace league)
+    static void Run(string line)
     {
         var words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToList();
         if (words.Count == 0) return;

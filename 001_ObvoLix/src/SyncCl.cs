@@ -46,9 +46,10 @@ public class SyncCl : MonoBehaviour
         string[] tempDts = tempDt.Split(new string[] { ":" }, StringSplitOptions.None);
         for (int i = 0; i < tempDts.Length; i++)
         {
-            if (tempDts[i].Trim().EndsWith("h"))
+            string token = tempDts[i].Trim();
+            if (token.EndsWith("h"))
             {
-                string name = tempDts[i].Trim().Substring(0, tempDts[i].Trim().Length - 1);
+                string name = token.Substring(0, token.Length - 1);
                 string tempDtS = func.GetData(name);
                 if (tempDtS.Trim() != "none" && tempDtS.Trim() != "")
                 {

@@ -11,8 +11,7 @@ public class AccountTests
     private static (ElteTia game, Player p) NewPlayer(string password = "old-pass")
     {
         var game = Play.NewGame();
-        Assert.True(Play.Until(() => game.GetUserId() != ""));
-        var p = Play.Server.Find(game.GetUserId());
+        var p = Play.Server.Find(Play.Registered(game));
         p.Username = "user" + p.Pid;
         p.Password = password;
         p.Question = "0";

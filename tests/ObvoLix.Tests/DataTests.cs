@@ -6,12 +6,6 @@ using Xunit;
 
 public class DataTests
 {
-    private static string Registered(ElteTia game)
-    {
-        Assert.True(Play.Until(() => game.GetUserId() != ""));
-        return game.GetUserId();
-    }
-
     /// <summary>A data name that no other test uses, so that a leaderboard holds only this test's players.</summary>
     private static string NewName() => "d" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -19,7 +13,7 @@ public class DataTests
     private static ElteTia Synced(params (string Name, string Value)[] values)
     {
         var game = Play.NewGame();
-        Registered(game);
+        Play.Registered(game);
         foreach (var v in values) game.SetData(v.Name, v.Value, ElteTia.SyncType.Sync);
         var result = ElteTia.SyncResults.none;
         game.OnSyncEvent += r => result = r;
@@ -32,7 +26,7 @@ public class DataTests
     private static ElteTia SecondDevice(string pid)
     {
         var game = Play.NewGame();
-        Registered(game);
+        Play.Registered(game);
         Play.Func.writeFile("dt", "pid15.arp", pid);
         return game;
     }
@@ -53,7 +47,7 @@ public class DataTests
     [Fact]
     public void SyncNowWithoutAnIdReportsNotRegisteredOnceAndALaterSyncNowRuns()
     {
-        string pid = Registered(Play.NewGame());
+        string pid = Play.Registered(Play.NewGame());
         ElteTia game = null;
         var results = new List<ElteTia.SyncResults>();
         Play.Offline(() =>
@@ -161,7 +155,7 @@ public class DataTests
     public void GetCodeMoarefGivesThePlayersOwnCode()
     {
         var game = Play.NewGame();
-        string pid = Registered(game);
+        string pid = Play.Registered(game);
         game.GetCodeMoaref();
 
         Assert.True(Play.Until(() => Play.Func.readFile("dt", "codem15.arp") != ""));
@@ -172,7 +166,7 @@ public class DataTests
     private static ElteTia Refer(string code, ElteTia.CodeMoarefResult expected = ElteTia.CodeMoarefResult.success)
     {
         var game = Play.NewGame();
-        Registered(game);
+        Play.Registered(game);
         var result = ElteTia.CodeMoarefResult.none;
         game.OnCodeMoarefEvent += r => result = r;
         game.SetCodeMoaref(code);
@@ -183,7 +177,7 @@ public class DataTests
     [Fact]
     public void SetCodeMoarefRecordsTheReferrerOnceAndRefusesAnUnknownCode()
     {
-        var referrer = Play.Server.Find(Registered(Play.NewGame()));
+        var referrer = Play.Server.Find(Play.Registered(Play.NewGame()));
         var game = Refer("nobody", ElteTia.CodeMoarefResult.MoarefNotExist);
         var result = ElteTia.CodeMoarefResult.none;
         game.OnCodeMoarefEvent += r => result = r;
@@ -198,7 +192,7 @@ public class DataTests
     [Fact]
     public void MoarefiCountsCountTheReferredPlayersAndSetRewardClaimsTheUnrewarded()
     {
-        var referrer = Play.Server.Find(Registered(Play.NewGame()));
+        var referrer = Play.Server.Find(Play.Registered(Play.NewGame()));
         Refer(referrer.Code);
         Refer(referrer.Code);
         var game = SecondDevice(referrer.Pid);

@@ -11,16 +11,10 @@ public class LeagueTests
     // 12 (places 2-10) and 13 (places 1-10).
     private const string Active = "1";
 
-    private static string Registered(ElteTia game)
-    {
-        Assert.True(Play.Until(() => game.GetUserId() != ""));
-        return game.GetUserId();
-    }
-
     /// <summary>Joins the active league and syncs a score above every earlier one, so the player ranks first.</summary>
     private static string JoinedFirst(ElteTia game)
     {
-        string pid = Registered(game);
+        string pid = Play.Registered(game);
         var joined = ElteTia.GetJoinLeagueResult.none;
         game.OnGetJoinLeagues += r => joined = r;
         game.JoinLeagues(Active);
@@ -50,7 +44,7 @@ public class LeagueTests
     public void GetLeaguesSortsTheLeaguesByTheirDates()
     {
         var game = Play.NewGame();
-        Registered(game);
+        Play.Registered(game);
         var result = ElteTia.GetLeagueResult.none;
         game.OnGetLeaguesEvent += r => result = r;
         game.GetLeagues("0");
@@ -66,7 +60,7 @@ public class LeagueTests
     public void JoinButtonJoinsOnceAndRefusesEndedAndUnknownLeagues()
     {
         var game = Play.NewGame();
-        Registered(game);
+        Play.Registered(game);
         var place = Place(game);
 
         place.Join();
@@ -85,7 +79,7 @@ public class LeagueTests
     public void SetDataButtonSyncsTheScoreToTheServer()
     {
         var game = Play.NewGame();
-        string pid = Registered(game);
+        string pid = Play.Registered(game);
         var place = Place(game);
         place.Join();
         Assert.True(Play.Until(() => place.txtResult.text == "success"));
@@ -167,7 +161,7 @@ public class LeagueTests
     public void LeagueJobsFailWhenTheServerIsOutOfReach()
     {
         var game = Play.NewGame();
-        Registered(game);
+        Play.Registered(game);
         var leagues = ElteTia.GetLeagueResult.none;
         var join = ElteTia.GetJoinLeagueResult.none;
         var saved = ElteTia.GetSavedLeagueDataResult.none;

@@ -57,6 +57,13 @@ static class Play
         return game;
     }
 
+    /// <summary>Waits for the guest player that Start registers at the server, and gives its id.</summary>
+    public static string Registered(ElteTia game)
+    {
+        Xunit.Assert.True(Until(() => game.GetUserId() != ""));
+        return game.GetUserId();
+    }
+
     public static T Add<T>(ElteTia game) where T : Component, new() => game.gameObject.AddComponent<T>();
 
     public static ObvolixFunc Func => (ObvolixFunc)UnityEngine.Object.FindObjectOfType(typeof(ObvolixFunc));

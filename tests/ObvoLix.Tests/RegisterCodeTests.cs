@@ -6,7 +6,7 @@ public class RegisterCodeTests
     public void TheRegistrationCodeIsRefusedAtEveryStep()
     {
         var game = Play.NewGame();
-        Assert.True(Play.Until(() => game.GetUserId() != ""));
+        Play.Registered(game);
         var check = ElteTia.checkRegisterCodeResults.none;
         var register = ElteTia.RegisterCodeResult.none;
         var code = ElteTia.CodeTaiedResult.none;

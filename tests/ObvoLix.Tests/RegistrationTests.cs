@@ -16,7 +16,7 @@ public class RegistrationTests
     private static ElteTia Started()
     {
         var game = Play.NewGame();
-        Assert.True(Play.Until(() => game.GetUserId() != ""));
+        Play.Registered(game);
         return game;
     }
 

@@ -5,17 +5,11 @@ using Xunit;
 
 public class StartJobsTests
 {
-    private static string Registered(ElteTia game)
-    {
-        Assert.True(Play.Until(() => game.GetUserId() != ""));
-        return game.GetUserId();
-    }
-
     [Fact]
     public void StartRegistersAGuestPlayerAtTheServer()
     {
         var game = Play.NewGame();
-        string pid = Registered(game);
+        string pid = Play.Registered(game);
 
         Assert.Equal("player_" + pid, Play.Server.Find(pid).Username);
         Assert.Equal(pid, Play.Func.readFile("dt", "pid15.arp"));
@@ -26,7 +20,7 @@ public class StartJobsTests
     public void TheGuestsNamesPhoneAndDeviceIdAreKnown()
     {
         var game = Play.NewGame();
-        string pid = Registered(game);
+        string pid = Play.Registered(game);
         game.GetUserName();
 
         // Each call asks the server again until the name is stored, so the test waits for the file.
@@ -59,7 +53,7 @@ public class StartJobsTests
     public void CheckMultiUserSeesASecondDeviceOfTheSamePlayer()
     {
         var game = Play.NewGame();
-        Registered(game);
+        Play.Registered(game);
         ElteTia.MultiUserResult result = ElteTia.MultiUserResult.NotInitialized;
         game.OnMultiUserEvent += r => result = r;
         game.CheckMultiUser();
@@ -95,7 +89,7 @@ public class StartJobsTests
     public void ClearDataRemovesThePlayersDataAndRegistersANewGuest()
     {
         var game = Play.NewGame();
-        string pid = Registered(game);
+        string pid = Play.Registered(game);
         game.SetData("coins", "5", ElteTia.SyncType.Sync);
         game.ClearData();
 

@@ -94,7 +94,7 @@ public class CodeTaiedCl : MonoBehaviour
             }
         }
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/getCodeTaied.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/getCodeTaied.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -128,7 +128,7 @@ public class CodeTaiedCl : MonoBehaviour
                         ObvoLixJSONNode N = ObvoLixJSON.Parse(Data);
                         func.CodeTaied = N["cTaied"].Value;
                         func.writeFile("dt", "act15.arp", func.CodeTaied);
-                        var ct = int.Parse(func.CodeTaied);
+                        var ct = int.TryParse(func.CodeTaied, out int code) ? code : -2;
                         if (ct == -2)
                         {
                             CodeTaieResult = "-2";

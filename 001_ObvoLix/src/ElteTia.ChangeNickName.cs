@@ -42,7 +42,7 @@ public class ChangeNickNameCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc",DateTime.Now.Ticks.ToString());
         
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/ChangeNickName.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/ChangeNickName.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -61,7 +61,8 @@ public class ChangeNickNameCl : MonoBehaviour
                     ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
                     string result = N["result"].Value.ToString();
 
-                    func.writeFile(func.FolderPathDt, "nm15.arp", newNickName);
+                    if (result == "1")
+                        func.writeFile(func.FolderPathDt, "nm15.arp", newNickName);
 
                     changeNickNameResult = result;
                 }

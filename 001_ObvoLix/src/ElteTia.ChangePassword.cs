@@ -44,7 +44,7 @@ public class ChangePasswordCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/ChangePass.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/ChangePass.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;

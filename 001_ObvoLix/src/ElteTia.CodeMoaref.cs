@@ -53,7 +53,7 @@ public class CodeMoarefCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/CodeMoarefUser.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/CodeMoarefUser.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -164,7 +164,7 @@ public class CodeMoarefCl : MonoBehaviour
             string address = "http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/getCodeMoaref.php?playerId=" + func.playerId+"&t="+DateTime.Now.Ticks;
             address=address.Replace(" ", "%20");
 
-            UnityWebRequest www = UnityWebRequest.Get(address);
+            using UnityWebRequest www = UnityWebRequest.Get(address);
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
             www.SetRequestHeader("Pragma", "no-cache");
             www.useHttpContinue = false;
@@ -222,7 +222,7 @@ public class CodeMoarefCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/getMoarefiCount.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/getMoarefiCount.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -350,7 +350,7 @@ public class CodeMoarefCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/getMoarefiCountAll.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/getMoarefiCountAll.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -477,7 +477,7 @@ public class CodeMoarefCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/MoarefiSetReward.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/MoarefiSetReward.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;

@@ -552,9 +552,11 @@ public class ElteTia : MonoBehaviour
 			DebugMode(IsDebug);
 		}
 
-		SetData("ccpn","0",SyncType.Local);
-		SetData("ccp","0",SyncType.Local);
-		SetData("sqqi","-1",SyncType.Local);
+		if (isInisialized) {
+			SetData("ccpn","0",SyncType.Local);
+			SetData("ccp","0",SyncType.Local);
+			SetData("sqqi","-1",SyncType.Local);
+		}
 
 	}
 
@@ -1392,7 +1394,8 @@ public class ElteTia : MonoBehaviour
 		    if (InputProblemRegister) {
 			    IsRegister = false;
 			    InputProblemRegister = false;
-			    OnRegisterEvent(registerResult);
+			    if (OnRegisterEvent != null)
+			    	OnRegisterEvent(registerResult);
 		    }
 		    else
 		    {
@@ -1601,7 +1604,8 @@ public class ElteTia : MonoBehaviour
 	    if (InputProblemLogin) {
 		    IsLogin = false;
 		    InputProblemLogin = false;
-		    OnLoginEvent(loginResult);
+		    if (OnLoginEvent != null)
+		    	OnLoginEvent(loginResult);
 	    }
 	    else
 	    {
@@ -1625,6 +1629,7 @@ public class ElteTia : MonoBehaviour
 					    loginResult = LoginResult.NotInitialized;
 					    break;
 				    case "-2":
+				    case "-4":
 					    IsLogin = false;
 					    loginResult = LoginResult.Fail;
 					    break;
@@ -1846,6 +1851,7 @@ public class ElteTia : MonoBehaviour
     public delegate void OnCodeTaieEventDelegate(CodeTaiedResult CodeTaiedResult);
 
     bool IsGetCodeTaied = false;
+    bool IsGetCodeTaiedLogin = false;
     private CodeTaiedResult codeTaiedResult = CodeTaiedResult.none;
 
 	public void CheckCodeTaied(string CodeTaied) {
@@ -1914,7 +1920,7 @@ public class ElteTia : MonoBehaviour
 
 	public void CheckCodeTaiedLogin(string CodeTaied) {
 
-            IsGetCodeTaied = true;
+            IsGetCodeTaiedLogin = true;
             codeTaiedResult = CodeTaiedResult.none;
             if (Application.platform == RuntimePlatform.Android)
             {
@@ -1929,7 +1935,7 @@ public class ElteTia : MonoBehaviour
     
     private void CheckCodeTaiedResultLogin() {
 
-	    if (IsGetCodeTaied) {
+	    if (IsGetCodeTaiedLogin) {
 		    string result = "";
 		    if (Application.platform == RuntimePlatform.Android)
 		    {
@@ -1944,26 +1950,26 @@ public class ElteTia : MonoBehaviour
 		    switch (result)
 		    {
 			    case "-1":
-				    IsGetCodeTaied = false;
+				    IsGetCodeTaiedLogin = false;
 				    codeTaiedResult = CodeTaiedResult.NotInitialized;
 				    break;
 			    case "1":
-				    IsGetCodeTaied = false;
+				    IsGetCodeTaiedLogin = false;
 				    codeTaiedResult = CodeTaiedResult.success;
 				    break;
 			    case "2":
 				    codeTaiedResult = CodeTaiedResult.Loading;
 				    break;
 			    case "-2":
-				    IsGetCodeTaied = false;
+				    IsGetCodeTaiedLogin = false;
 				    codeTaiedResult = CodeTaiedResult.Fail;
 				    break;
 			    case "-3":
-				    IsGetCodeTaied = false;
+				    IsGetCodeTaiedLogin = false;
 				    codeTaiedResult = CodeTaiedResult.Fail;
 				    break;
 			    case "-4":
-				    IsGetCodeTaied = false;
+				    IsGetCodeTaiedLogin = false;
 				    codeTaiedResult = CodeTaiedResult.Incorrect;
 				    break;
 		    }
@@ -2860,6 +2866,8 @@ public class ElteTia : MonoBehaviour
 	    {
 		    IsGetLeagues = false;
 		    getLeagueResultResult = GetLeagueResult.Fail;
+		    if (OnGetLeaguesEvent != null)
+			    OnGetLeaguesEvent(getLeagueResultResult);
 	    }
 	}
 
@@ -3057,6 +3065,9 @@ public class ElteTia : MonoBehaviour
 						} else {
 			    			getSavedLeagueDataResult = GetSavedLeagueDataResult.NoData;
 						}
+			    	} else {
+			    		IsGetSavedLeagueDatas = false;
+			    		getSavedLeagueDataResult = GetSavedLeagueDataResult.Fail;
 			    	}
 				    break;
 		    }
@@ -3926,7 +3937,8 @@ public class ElteTia : MonoBehaviour
     	if (InputProblemForgetPass) {
     		isForgetPassAuth = false;
 		    InputProblemForgetPass = false;
-		    OnForgetPassAuthEvent(forgetPassResult);
+		    if (OnForgetPassAuthEvent != null)
+		    	OnForgetPassAuthEvent(forgetPassResult);
     	} else {
 			if (isForgetPassAuth) {
 				string result = "";
@@ -4020,7 +4032,8 @@ public class ElteTia : MonoBehaviour
     	if (InputProblemSetPass) {
     		isSetPass = false;
 		    InputProblemSetPass = false;
-		    OnSetPassEvent(setPassResult);
+		    if (OnSetPassEvent != null)
+		    	OnSetPassEvent(setPassResult);
     	} else {
 			if (isSetPass) {
 				string result = "";
@@ -4051,7 +4064,7 @@ public class ElteTia : MonoBehaviour
 						break;
 					case "1":
 						setPassResult = SetPassResult.success;
-						SetData("ccp", "1", SyncType.Local);
+						SetData("ccp", "0", SyncType.Local);
 						isSetPass = false;
 						break;
 				}
@@ -4124,7 +4137,8 @@ public class ElteTia : MonoBehaviour
     	if (InputProblemGetPassWithPhone) {
     		isGetPassWithPhone = false;
     		InputProblemGetPassWithPhone = false;
-		    OnGetPassWithPhoneEvent(getPassWithPhoneResult);
+		    if (OnGetPassWithPhoneEvent != null)
+		    	OnGetPassWithPhoneEvent(getPassWithPhoneResult);
     	} else {
 			if (isGetPassWithPhone) {
 				string result = "";
@@ -4224,7 +4238,8 @@ public class ElteTia : MonoBehaviour
     	if (InputProblemGetPassWithMail) {
     		isGetPassWithMail = false;
     		InputProblemGetPassWithMail = false;
-		    OnGetPassWithMailEvent(getPassWithMailResult);
+		    if (OnGetPassWithMailEvent != null)
+		    	OnGetPassWithMailEvent(getPassWithMailResult);
     	} else {
 			if (isGetPassWithMail) {
 				string result = "";
@@ -4329,7 +4344,8 @@ public class ElteTia : MonoBehaviour
     	if (InputProblemChangeUsername) {
     		isChangeUsername = false;
 		    InputProblemChangeUsername = false;
-		    OnChangeUsernameEvent(changeUsernameResult);
+		    if (OnChangeUsernameEvent != null)
+		    	OnChangeUsernameEvent(changeUsernameResult);
     	} else {
 			if (isChangeUsername) {
 				string result = "";
@@ -4444,7 +4460,8 @@ public class ElteTia : MonoBehaviour
     	if (InputProblemSetPhoneNo) {
     		isSetPhoneNo = false;
 		    InputProblemSetPhoneNo = false;
-		    OnSetPhoneNoEvent(setPhoneNoResult);
+		    if (OnSetPhoneNoEvent != null)
+		    	OnSetPhoneNoEvent(setPhoneNoResult);
     	} else {
 			if (isSetPhoneNo) {
 				string result = "";

@@ -40,7 +40,7 @@ public class ForceUpdateCl : MonoBehaviour
         frm.AddField("apikey", func.apiKey);
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+ func.WebVersion + "/forceUpdate.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+ func.WebVersion + "/forceUpdate.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;

@@ -61,7 +61,7 @@ public class ForgetPassCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/ForgetPassAuth.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/ForgetPassAuth.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -183,7 +183,7 @@ public class ForgetPassCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetPass.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetPass.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -302,7 +302,7 @@ public class ForgetPassCl : MonoBehaviour
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetPassWithPhone.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetPassWithPhone.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -428,7 +428,7 @@ public class ForgetPassCl : MonoBehaviour
         frm.AddField("lang", func.mailLang);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
 
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetPassWithMail.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetPassWithMail.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;

@@ -115,7 +115,7 @@ public class LeaderBoardCl : MonoBehaviour {
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebDataLeader.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebDataLeader.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -238,7 +238,7 @@ public class LeaderBoardCl : MonoBehaviour {
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebMyDataLeader.php?t=" + DateTime.Now.Ticks, frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebMyDataLeader.php?t=" + DateTime.Now.Ticks, frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -266,7 +266,7 @@ public class LeaderBoardCl : MonoBehaviour {
                         Debug.Log("GetWebMyDataLeader.php:" + data);
                     }
                     MyLeaderData = data;
-                    MyLeaderData = MyLeaderData.Substring(0, MyLeaderData.LastIndexOf("}]") + 2);
+                    MyLeaderData = MyLeaderData.Substring(0, MyLeaderData.LastIndexOf("]") + 1);
                     IsMyLeaderCatched = true;
                     IsMyLeaderCatchedDataRecieved = true;
                 }

@@ -65,7 +65,7 @@ public class LeagueCl : MonoBehaviour
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetLeagueData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetLeagueData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -207,7 +207,7 @@ public class LeagueCl : MonoBehaviour
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetJoinLeagueData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetJoinLeagueData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         GetJoinLeagueDataResult = "2";
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
@@ -391,7 +391,7 @@ public class LeagueCl : MonoBehaviour
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetLeagueSavedData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetLeagueSavedData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -527,6 +527,12 @@ public class LeagueCl : MonoBehaviour
                 IsSyncedWebLeague = true;
             }
         }
+        else
+        {
+            IsSyncedLeague = false;
+            IsSyncedWebLeague = true;
+            SyncWebResult = "0";
+        }
     }
     IEnumerator SendSavedDataToServerLeague(string data, string leagueId)
     {
@@ -560,7 +566,7 @@ public class LeagueCl : MonoBehaviour
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SyncWebDataLeague.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SyncWebDataLeague.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -637,7 +643,7 @@ public class LeagueCl : MonoBehaviour
         {
             DTSaved = "";
         }
-        if (!DTSaved.Contains(DataName))
+        if (!(DTSaved + ":").Contains(":" + DataName + ":"))
         {
             DTSaved = DTSaved + ":" + DataName;
             func.writeFile(func.FolderPathMe, "dtNL_" + LeagueId + ".arp", DTSaved);
@@ -661,7 +667,7 @@ public class LeagueCl : MonoBehaviour
         {
             DTSaved = "";
         }
-        if (!DTSaved.Contains(DataName))
+        if (!(DTSaved + ":").Contains(":" + DataName + ":"))
         {
             DTSaved = DTSaved + ":" + DataName;
             func.writeFile(func.FolderPathMe, "dtNL_" + LeagueId + ".arp", DTSaved);
@@ -741,6 +747,11 @@ public class LeagueCl : MonoBehaviour
         {
             StartCoroutine(_GetLeaderLeagueBoard(leagueId, myCount));
         }
+        else
+        {
+            IsLeaderLeagueCatched = false;
+            IsLeaderLeagueCatchedDataRecieved = true;
+        }
     }
     IEnumerator _GetLeaderLeagueBoard(string leagueId, string myCount)
     {
@@ -769,7 +780,7 @@ public class LeagueCl : MonoBehaviour
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebDataLeaderLeague.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebDataLeaderLeague.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -871,6 +882,11 @@ public class LeagueCl : MonoBehaviour
         {
             StartCoroutine(_GetReward(leagueId));
         }
+        else
+        {
+            IsRewardCatched = false;
+            IsRewardCatchedDataRecieved = true;
+        }
     }
     IEnumerator _GetReward(string leagueId)
     {
@@ -898,7 +914,7 @@ public class LeagueCl : MonoBehaviour
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebDataReward.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebDataReward.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -983,6 +999,11 @@ public class LeagueCl : MonoBehaviour
         {
             StartCoroutine(_SetReward(rewardId, leagueId, myCount));
         }
+        else
+        {
+            SetRewardRes = "0";
+            IsSetRewardCatchedDataRecieved = true;
+        }
     }
     IEnumerator _SetReward(string rewardId, string leagueId, string myCount)
     {
@@ -1013,7 +1034,7 @@ public class LeagueCl : MonoBehaviour
                 func.ServerName = LastServer;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetWebDataReward.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetWebDataReward.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -1035,6 +1056,10 @@ public class LeagueCl : MonoBehaviour
             else if (www.downloadHandler.text.CompareTo("1") == 0)
             {
                 SetRewardRes = "1";
+            }
+            else
+            {
+                SetRewardRes = "0";
             }
         }
         else

@@ -45,7 +45,7 @@ IEnumerator _LogOut(){
 	frm.AddField("MODEL", MODEL);
 	frm.AddField("md", md);
 	frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-	UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/LogOut.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+	using UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/LogOut.php?t=" + DateTime.Now.Ticks.ToString(), frm);
 	www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
 	www.SetRequestHeader("Pragma", "no-cache");
 	www.useHttpContinue=false;

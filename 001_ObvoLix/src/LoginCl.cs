@@ -68,7 +68,7 @@ public class LoginCl : MonoBehaviour
 
 		frm.AddField("l", "1");
 		frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-		UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/CheckPhone.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+		using UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/CheckPhone.php?t=" + DateTime.Now.Ticks.ToString(), frm);
 		www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
 		www.SetRequestHeader("Pragma", "no-cache");
 		www.useHttpContinue=false;
@@ -89,7 +89,7 @@ if(func.isDebug){
 		{
 		ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
 		func.CodeTaied= N["cTaied"].Value;
-		int ct=int.Parse(func.CodeTaied);
+		int ct=int.TryParse(func.CodeTaied,out int code)?code:-2;
 		if(ct==-2)
         {
 			LoginRes="-2";
@@ -197,7 +197,7 @@ func.startTimeCodeTaied = Time.time;
 		frm.AddField("lang", func.mailLang);
 		frm.AddField("l", "1");
 		frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-		UnityWebRequest www =  UnityWebRequest.Post("http://"+ func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/CheckMail.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+		using UnityWebRequest www =  UnityWebRequest.Post("http://"+ func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/CheckMail.php?t=" + DateTime.Now.Ticks.ToString(), frm);
 		www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
 		www.SetRequestHeader("Pragma", "no-cache");
 		www.useHttpContinue=false;
@@ -220,7 +220,7 @@ if(func.isDebug){
 		{
 		ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
 		func.CodeTaied= N["cTaied"].Value;
-		int ct=int.Parse(func.CodeTaied);
+		int ct=int.TryParse(func.CodeTaied,out int code)?code:-2;
 				if(ct==-2)
         {
 			LoginRes="-2";
@@ -311,7 +311,7 @@ IEnumerator _LoginCheckCodeTaied(string _CodeTaied){
 		frm.AddField("md", md);
 		frm.AddField("withPass", "0");
 		frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-		UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/LoginUser.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+		using UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/LoginUser.php?t=" + DateTime.Now.Ticks.ToString(), frm);
 		www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
 		www.SetRequestHeader("Pragma", "no-cache");
 		www.useHttpContinue=false;
@@ -337,7 +337,7 @@ if(func.isDebug){
 		func.CodeTaied= N["cTaied"].Value;
 		func.playerUserName= N["username"].Value;
 
-		int ct=int.Parse(func.CodeTaied);
+		int ct=int.TryParse(func.CodeTaied,out int code)?code:-2;
 
 
 		if(ct==-2)
@@ -498,7 +498,7 @@ if(func.isDebug){
 		}
 		}
 
-	UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/LoginUser.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+	using UnityWebRequest www =UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/"+func.WebVersion+"/LoginUser.php?t=" + DateTime.Now.Ticks.ToString(), frm);
 	www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
 	www.SetRequestHeader("Pragma", "no-cache");
 	www.useHttpContinue=false;
@@ -530,7 +530,7 @@ if(func.isDebug){
 			func.playerPhoneNo = N["plphone"].Value;
 			func.playerUserName= N["plusername"].Value;
 			func.CodeTaied= N["cTaied"].Value;
-			int ct=int.Parse(func.CodeTaied);
+			int ct=int.TryParse(func.CodeTaied,out int code)?code:-3;
 		if(ct==-2)
         {
 			LoginRes="-3";
@@ -593,6 +593,8 @@ if(func.isDebug){
 			if(LoginRes=="-2"){ret="-2";}
 			else
 			if(LoginRes=="-3"){ret="-3";}
+			else
+			if(LoginRes=="-4"){ret="-4";}
 			IsLoginBeg=false;
 			
 			}

@@ -322,7 +322,7 @@ public class ObvolixFunc : MonoBehaviour
     public IEnumerator GetServer()
     {
 
-        UnityWebRequest www = UnityWebRequest.Post("http://www.gamedirectory.example/GamesData/ObvoLix/getServer.php?ttnc=" + System.DateTime.Now.Ticks.ToString(), "");
+        using UnityWebRequest www = UnityWebRequest.Post("http://www.gamedirectory.example/GamesData/ObvoLix/getServer.php?ttnc=" + System.DateTime.Now.Ticks.ToString(), "");
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -344,7 +344,7 @@ public class ObvolixFunc : MonoBehaviour
         string pstVal = readFile("", "cst.arp");
         if (pstVal.CompareTo("") == 0 || pstVal.Contains("none"))
         {
-            UnityWebRequest www = UnityWebRequest.Get("http://ip-api.com/json");
+            using UnityWebRequest www = UnityWebRequest.Get("http://ip-api.com/json");
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
             www.SetRequestHeader("Pragma", "no-cache");
             www.useHttpContinue = false;
@@ -482,7 +482,7 @@ public class ObvolixFunc : MonoBehaviour
             {
                 dtsFile = "";
             }
-            if (!dtsFile.Contains(":" + DataName + "h"))
+            if (!(dtsFile + ":").Contains(":" + DataName + "h:"))
             {
                 dtsFile = dtsFile + ":" + DataName + "h";
                 writeFile(FolderPathMe, "dtN1515.arp", dtsFile);
@@ -660,7 +660,7 @@ public class ObvolixFunc : MonoBehaviour
             }
             string adr = "http://" + ServerName + "/GamesData/ObvoLix/" + WebVersion + "/getUserName.php?playerId=" + playerId + "&t=" + System.DateTime.Now.Ticks.ToString();
             adr = adr.Replace(" ", "%20");
-            UnityWebRequest www = UnityWebRequest.Get(adr);
+            using UnityWebRequest www = UnityWebRequest.Get(adr);
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
             www.SetRequestHeader("Pragma", "no-cache");
             www.useHttpContinue = false;
@@ -680,7 +680,7 @@ public class ObvolixFunc : MonoBehaviour
             }
             else
             {
-                playerName = "try Later";
+                playerUserName = "try Later";
             }
         }
     }
@@ -806,7 +806,7 @@ public class ObvolixFunc : MonoBehaviour
                 ServerName = Last_Server;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + ServerName + "/GamesData/ObvoLix/" + WebVersion + "/GetDate.php?t=" + System.DateTime.Now.Ticks.ToString(), "");
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + ServerName + "/GamesData/ObvoLix/" + WebVersion + "/GetDate.php?t=" + System.DateTime.Now.Ticks.ToString(), "");
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -898,7 +898,7 @@ public class ObvolixFunc : MonoBehaviour
                 ServerName = Last_Server;
             }
         }
-        UnityWebRequest www = UnityWebRequest.Post("http://" + ServerName + "/GamesData/ObvoLix/" + WebVersion + "/GetTime.php?t=" + System.DateTime.Now.Ticks.ToString(), "");
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + ServerName + "/GamesData/ObvoLix/" + WebVersion + "/GetTime.php?t=" + System.DateTime.Now.Ticks.ToString(), "");
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -998,7 +998,7 @@ public class ObvolixFunc : MonoBehaviour
                     ServerName = Last_Server;
                 }
             }
-            UnityWebRequest www = UnityWebRequest.Post("http://" + ServerName + "/GamesData/ObvoLix/" + WebVersion + "/SetTimeInGame.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
+            using UnityWebRequest www = UnityWebRequest.Post("http://" + ServerName + "/GamesData/ObvoLix/" + WebVersion + "/SetTimeInGame.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
             www.SetRequestHeader("Pragma", "no-cache");
             www.useHttpContinue = false;

@@ -69,7 +69,7 @@ public class RegisterCl : MonoBehaviour {
             frm.AddField("ttnc", System.DateTime.Now.Ticks.ToString());
 
 
-            UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/RegisterUser.php?t="+ System.DateTime.Now.Ticks.ToString(), frm);
+            using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/RegisterUser.php?t="+ System.DateTime.Now.Ticks.ToString(), frm);
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
             www.SetRequestHeader("Pragma", "no-cache");
             www.useHttpContinue = false;
@@ -97,7 +97,7 @@ public class RegisterCl : MonoBehaviour {
                     func.CodeTaied = N["cTaied"].Value.ToString();
                     func.playerUserName = N["username"].Value.ToString();
                     func.codeMoaref = N["code"].Value.ToString();
-                    int ct = int.Parse(func.CodeTaied);
+                    int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
                         RsgisterResult = "-2";
@@ -177,7 +177,7 @@ public class RegisterCl : MonoBehaviour {
             frm.AddField("MODEL", MODEL);
             frm.AddField("md", md);
             frm.AddField("ttnc", System.DateTime.Now.Ticks.ToString());
-            UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/CheckPhone.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
+            using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/CheckPhone.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
             www.SetRequestHeader("Pragma", "no-cache");
             www.useHttpContinue = false;
@@ -197,7 +197,7 @@ public class RegisterCl : MonoBehaviour {
                     var N = ObvoLixJSON.Parse(res);
 
                     func.CodeTaied = N["cTaied"].Value.ToString();
-                    int ct = int.Parse(func.CodeTaied);
+                    int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
                         RsgisterResult = "-2";
@@ -278,7 +278,7 @@ public class RegisterCl : MonoBehaviour {
             frm.AddField("md", md);
             frm.AddField("lang", func.mailLang);
             frm.AddField("ttnc", System.DateTime.Now.Ticks.ToString());
-            UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/CheckMail.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
+            using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/CheckMail.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
             www.SetRequestHeader("Pragma", "no-cache");
             www.useHttpContinue = false;
@@ -296,7 +296,7 @@ public class RegisterCl : MonoBehaviour {
                     var N = ObvoLixJSON.Parse(res);
 
                     func.CodeTaied = N["cTaied"].Value.ToString();
-                    int ct = int.Parse(func.CodeTaied);
+                    int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
                         RsgisterResult = "-2";
@@ -380,7 +380,7 @@ public class RegisterCl : MonoBehaviour {
                 frm.AddField("ttnc", System.DateTime.Now.Ticks.ToString());
 
 
-                UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/RegisterUser.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
+                using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/RegisterUser.php?t=" + System.DateTime.Now.Ticks.ToString(), frm);
                 www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
                 www.SetRequestHeader("Pragma", "no-cache");
                 www.useHttpContinue = false;
@@ -406,7 +406,7 @@ public class RegisterCl : MonoBehaviour {
                         func.CodeTaied = N["cTaied"].Value.ToString();
                         func.playerUserName = N["username"].Value.ToString();
                         func.codeMoaref = N["code"].Value.ToString();
-                        int ct = int.Parse(func.CodeTaied);
+                        int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                         if (ct == -2)
                         {
                             CheckCodeTaiedResult = "-2";
@@ -620,7 +620,7 @@ public class RegisterCl : MonoBehaviour {
         {
             func.ServerName = LastServer;
         }
-        UnityWebRequest www = UnityWebRequest.Get("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion+"/AddUser.php?imei=" + UnityWebRequest.EscapeURL(imei) + "&BRAND=" + UnityWebRequest.EscapeURL(BRAND) + "&MODEL=" + UnityWebRequest.EscapeURL(MODEL) + "&phoneno=none&email=none&Name=none&h=" + md+"&ttnc="+System.DateTime.Now.Ticks.ToString());
+        using UnityWebRequest www = UnityWebRequest.Get("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion+"/AddUser.php?imei=" + UnityWebRequest.EscapeURL(imei) + "&BRAND=" + UnityWebRequest.EscapeURL(BRAND) + "&MODEL=" + UnityWebRequest.EscapeURL(MODEL) + "&phoneno=none&email=none&Name=none&h=" + md+"&ttnc="+System.DateTime.Now.Ticks.ToString());
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;

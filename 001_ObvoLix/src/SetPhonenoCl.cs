@@ -38,7 +38,7 @@ public class SetPhonenoCl : MonoBehaviour {
         frm.AddField("MODEL", MODEL);
         frm.AddField("md", md);
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-        var www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetPhoneNo.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using var www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetPhoneNo.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -61,7 +61,7 @@ public class SetPhonenoCl : MonoBehaviour {
                 {
                     var N = ObvoLix.ObvoLixJSON.Parse(res);
                     func.CodeTaied = N["cTaied"].Value.ToString();
-                    int ct = int.Parse(func.CodeTaied);
+                    int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
                         setPhoneNoResult = "-2";
@@ -174,7 +174,7 @@ public class SetPhonenoCl : MonoBehaviour {
                 frm.AddField("MODEL", MODEL);
                 frm.AddField("md", md);
                 frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-                var www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetPhoneNoUser.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+                using var www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SetPhoneNoUser.php?t=" + DateTime.Now.Ticks.ToString(), frm);
                 www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
                 www.SetRequestHeader("Pragma", "no-cache");
                 www.useHttpContinue = false;
@@ -200,7 +200,7 @@ public class SetPhonenoCl : MonoBehaviour {
                             var N = ObvoLix.ObvoLixJSON.Parse(res);
                             func.playerPhoneNo = N["plphone"].Value.ToString();
                             func.CodeTaied = N["cTaied"].Value.ToString();
-                            int ct = int.Parse(func.CodeTaied);
+                            int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                             if (ct == -2)
                             {
                                 CheckCodeTaiedResultSetPhoneNo = "-2";

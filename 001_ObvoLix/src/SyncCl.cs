@@ -78,7 +78,7 @@ public class SyncCl : MonoBehaviour
         frm.AddField("apikey", func.apiKey);
         frm.AddField("md", func.md5("dtSenddata" + func.playerId + "**"));
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SyncWebData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/SyncWebData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;
@@ -149,7 +149,7 @@ public class SyncCl : MonoBehaviour
         frm.AddField("apikey", func.apiKey);
         frm.AddField("md", func.md5("dtgetdatal" + func.playerId + "**"));
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
-        UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
+        using UnityWebRequest www = UnityWebRequest.Post("http://" + func.ServerName + "/GamesData/ObvoLix/" + func.WebVersion + "/GetWebData.php?t=" + DateTime.Now.Ticks.ToString(), frm);
         www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
         www.SetRequestHeader("Pragma", "no-cache");
         www.useHttpContinue = false;

@@ -328,7 +328,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private readonly HttpRequestMessage request;
         public bool useHttpContinue { get; set; }
@@ -347,6 +347,8 @@ namespace UnityEngine.Networking
         public static string EscapeURL(string s) => Uri.EscapeDataString(s);
 
         public void SetRequestHeader(string name, string value) => request.Headers.TryAddWithoutValidation(name, value);
+
+        public void Dispose() => request.Dispose();
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

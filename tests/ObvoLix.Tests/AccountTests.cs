@@ -181,6 +181,8 @@ public class AccountTests
         Assert.True(Play.Until(() => demo.txtResult.text == "ForgetPassAuthResult:success"));
         demo.SetPass();
         Assert.True(Play.Until(() => demo.txtResult.text == "SetPassResult:success"));
+        demo.SetPass();
+        Assert.True(Play.Until(() => demo.txtResult.text == "SetPassResult:notAuthorized"));
 
         var login = ElteTia.LoginResult.none;
         game.OnLoginEvent += r => login = r;

@@ -79,6 +79,8 @@ public class RegistrationTests
         Assert.True(Play.Until(() => codes.Contains(Code.Incorrect)));
         Assert.False(game.CheckLogin());
         game.CheckCodeTaied(CodeSentTo(phone));
+        Application.RunFrame();
+        Assert.Equal(new[] { Code.Incorrect, Code.Loading }, codes);
         Assert.True(Play.Until(() => codes.Contains(Code.success)));
 
         Assert.True(game.CheckLogin());
@@ -125,6 +127,12 @@ public class RegistrationTests
         var game = Started();
         var demo = Demo(game);
 
+        demo.txtPhoneNo.text = phone;
+        Play.Offline(() =>
+        {
+            demo.LoginPlayerWithSms();
+            Assert.True(Play.Until(() => demo.txtResult.text == "loginResult:Fail"));
+        });
         demo.txtPhoneNo.text = NewPhone();
         demo.LoginPlayerWithSms();
         Assert.True(Play.Until(() => demo.txtResult.text == "loginResult:notExsist"));

@@ -21,8 +21,7 @@ public class EachLeaguePlace : MonoBehaviour
 
     public void Join()
     {
-        // Each call to Join adds another subscription, so after several presses one result runs
-        // the handler that many times.
+        obvolix.OnGetJoinLeagues -= Obvolix_OnGetJoinLeagues;
         obvolix.OnGetJoinLeagues += Obvolix_OnGetJoinLeagues;
         obvolix.JoinLeagues(leagueId);
     }
@@ -34,6 +33,7 @@ public class EachLeaguePlace : MonoBehaviour
 
     public void GetData()
     {
+        obvolix.OnGetSavedLeagueDatas -= Obvolix_OnGetSavedLeagueDatas;
         obvolix.OnGetSavedLeagueDatas += Obvolix_OnGetSavedLeagueDatas;
         // myCount is sent as a string and stays at zero unless set from outside this class.
         obvolix.GetLeagueDatas(leagueId, myCount.ToString());
@@ -50,6 +50,7 @@ public class EachLeaguePlace : MonoBehaviour
         // Unity's int Range excludes the upper bound, so the score is between 1 and 49.
         int randomScore = UnityEngine.Random.Range(1, 50) ;
         Debug.Log(randomScore);
+        obvolix.OnSyncLeagueEvent -= Obvolix_OnSyncLeagueChange;
         obvolix.OnSyncLeagueEvent += Obvolix_OnSyncLeagueChange;
         // The score is sent as its decimal text under the key "score".
         obvolix.SetDataLeague("score", randomScore.ToString(), leagueId, true);
@@ -62,8 +63,9 @@ public class EachLeaguePlace : MonoBehaviour
 
     public void GetLeader()
     {
-        // Like the other request methods, this subscribes on every call, so repeated presses stack
-        // handlers.
+        // Like the other request methods, this unsubscribes before subscribing, so repeated presses
+        // do not stack handlers.
+        obvolix.OnLeaderLeagueEvent -= Obvolix_OnLeaderLeagueChange;
         obvolix.OnLeaderLeagueEvent += Obvolix_OnLeaderLeagueChange;
         obvolix.GetLeagueLeaderBoard(leagueId, myCount.ToString());
     }
@@ -77,6 +79,7 @@ public class EachLeaguePlace : MonoBehaviour
 
     public void GetReward()
     {
+        obvolix.OnRewardEvent -= Obvolix_OnRewardChange;
         obvolix.OnRewardEvent += Obvolix_OnRewardChange;
         obvolix.GetMyRewards(leagueId);
     }

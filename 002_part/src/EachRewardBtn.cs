@@ -23,8 +23,9 @@ public class EachRewardBtn : MonoBehaviour
 
     public void SetReward() 
     {
-        // The subscription is removed on success and GetBefore, but Fail keeps it, so a retry
-        // adds a second one.
+        // The subscription is removed on success, GetBefore and Fail, and is never made twice, so
+        // a retry or a second press runs the handler once.
+        myLeague.obvolix.OnSetRewardEvent -= Obvolix_OnSetRewardChange;
         myLeague.obvolix.OnSetRewardEvent += Obvolix_OnSetRewardChange;
         myLeague.obvolix.SetReward(RewardId,myLeague.leagueId,leagueCount);
     }
@@ -58,6 +59,7 @@ public class EachRewardBtn : MonoBehaviour
                 //more than one times insert
                 break;
             case ElteTia.SetRewardResults.Fail:
+                myLeague.obvolix.OnSetRewardEvent -= Obvolix_OnSetRewardChange;
                 break;
         }
     }

@@ -9,9 +9,9 @@ using UnityEngine;
 public static class FarsiSaz
 {
     /// <summary>
-    /// Joining state shared by all methods and kept between calls. It is true when the last letter
-    /// emitted links to the letter after it. The medial and final converters read it to pick a
-    /// joined or standalone shape, so letters must be converted strictly in order.
+    /// Joining state shared by all methods, cleared at the start of each word. It is true when the
+    /// last letter emitted links to the letter after it. The medial and final converters read it to
+    /// pick a joined or standalone shape, so letters must be converted strictly in order.
     /// </summary>
     static private bool IsChasban = false;
     
@@ -43,11 +43,11 @@ public static class FarsiSaz
                 // count or more, so each line holds at most count - 1 characters, trailing spaces
                 // included. Take count 10 and "abc defgh ij". "abc " reaches 4, and adding "defgh
                 // " would make 10, so a new line starts. That line then takes "ij " to 9.
-                if (x + words[i].Length + 1 >= count)
+                if (x > 0 && x + words[i].Length + 1 >= count)
                 {
     
-                    // If the very first word is already too long, the empty tmp is added, giving
-                    // an empty first line. A single word longer than count is never split.
+                    // An empty tmp is never added, so a too-long first word starts the first line.
+                    // A single word longer than count is never split.
                     Lines.Add(tmp);
                     tmp = words[i] + " ";
                     x = words[i].Length + 1;
@@ -97,6 +97,7 @@ public static class FarsiSaz
         string[] Words = Matn.Split(' ');
         for (int j = 0; j < Words.Length; j++)
         {
+            IsChasban = false;
             
 
             string Temp1 = "";
@@ -105,21 +106,22 @@ public static class FarsiSaz
             {
                 char s = Words[j][q];
                 string check = Words[j];
-                // A word longer than two characters that ends in a mark (anything CheckFatha
-                // accepts) loses that mark before shaping, so the real last letter takes its final
-                // form. The mark is added back after the word. This runs on every pass of the
-                // loop, and the loop bound and position tests below use the shortened length.
+                // A word longer than two characters that ends in marks (anything CheckFatha
+                // accepts) loses them before shaping, down to two characters, so the real last
+                // letter takes its final form. The marks are added back in order after the word.
+                // All are detached on the first pass, and the loop bound and position tests below
+                // use the shortened length.
                 if (check.Length > 2)
                 {
-                    if (CheckFatha(check[check.Length - 1]))
+                    while (check.Length > 2 && CheckFatha(check[check.Length - 1]))
                     {
-                        Vaght = check[check.Length - 1]+"";
-                        Words[j] = check.Remove(check.Length - 1);
+                        Vaght = check[check.Length - 1] + Vaght;
+                        Words[j] = check = check.Remove(check.Length - 1);
                     }
                 }
-                // Shape by position. A one-letter word takes the end form, using the joining state
-                // left by the word before. Otherwise the first letter takes the initial form, the
-                // last letter the final form, and anything between the medial form.
+                // Shape by position. A one-letter word takes the standalone end form. Otherwise the
+                // first letter takes the initial form, the last letter the final form, and anything
+                // between the medial form.
                 if (Words[j].Length == 1)
                 { 
 
@@ -184,6 +186,7 @@ public static class FarsiSaz
         string[] Words = Matn.Split(' ');
         for (int j = 0; j < Words.Length; j++)
         {
+            IsChasban = false;
             for (int q = 0; q < Words[j].Length; q++)
             {
                 char s = Words[j][q];
@@ -552,7 +555,7 @@ public static class FarsiSaz
         else
         {
             ConIng = s + "";
-            if (CheckFatha(s))
+            if (CheckFatha(s) && s != '\u200C')
                 ;
             else
                 IsChasban = false;
@@ -1008,7 +1011,8 @@ public static class FarsiSaz
     /// <summary>
     /// True for any character that is neither one of the listed Persian letters nor a Latin letter
     /// or digit. That covers diacritics, but also spaces, punctuation and other scripts. Such
-    /// characters keep the joining state and can be detached as a trailing mark.
+    /// characters keep the joining state, save a zero-width non-joiner inside a word, which breaks
+    /// it, and can be detached as a trailing mark.
     /// </summary>
     static private bool CheckFatha(char s)
     {

@@ -83,6 +83,8 @@ public class LeagueTests
         var place = Place(game);
         place.Join();
         Assert.True(Play.Until(() => place.txtResult.text == "success"));
+        // A stored name that holds "score" does not keep "score" out of the sync.
+        game.SetDataLeague("bestscore", "5", Active, false);
 
         place.SetData();
         Assert.True(Play.Until(() => place.txtResult.text == "SyncLeagueResults: success"));
@@ -139,7 +141,7 @@ public class LeagueTests
     }
 
     [Fact]
-    public void RewardButtonAddsTheRewardOnceAndThenGivesGetBefore()
+    public void RewardButtonAddsTheRewardOnceAfterAFailedTryAndThenGivesGetBefore()
     {
         var game = Play.NewGame();
         JoinedFirst(game);
@@ -149,6 +151,11 @@ public class LeagueTests
         Assert.True(Play.Until(() => place.RewardBtns.Count == 2));
         var gold = place.RewardBtns[0].GetComponent<EachRewardBtn>();
 
+        Play.Offline(() =>
+        {
+            gold.SetReward();
+            Assert.True(Play.Until(() => place.txtResult.text == "SetRewardResults: Fail"));
+        });
         gold.SetReward();
         Assert.True(Play.Until(() => place.txtResult.text == "SetRewardResults: success"));
         Assert.Equal("103", game.GetData("coins"));

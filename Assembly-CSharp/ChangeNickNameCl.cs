@@ -87,7 +87,7 @@ public class ChangeNickNameCl : MonoBehaviour
 	{func = GetComponent<ObvolixFunc>();
 		if (!func.CanUse) return "-1";
 
-		string a = "-1";
+		string res = "-1";
         if (IsChangeNickNameBeg)
         {
             if (IsChangeNickName)
@@ -95,35 +95,35 @@ public class ChangeNickNameCl : MonoBehaviour
 
                 if (changeNickNameResult == "-2")
                 {
-                    a = "-2";//No Data To Change
+                    res = "-2";//No Data To Change
                 }
                 else
                 if (changeNickNameResult == "-3")
                 {
-                    a = "-3";//Invalid ApiKey
+                    res = "-3";//Invalid ApiKey
                 }
                 else
                 if (changeNickNameResult == "-4")
                 {
-                    a = "-4";//No Connection
+                    res = "-4";//No Connection
                 }
                 else
                 if (changeNickNameResult == "1")
                 {
-                    a = "1";//Success
+                    res = "1";//Success
                 }
                 IsChangeNickNameBeg = false;
             }
             else
             {
-                a = "2";
+                res = "2";
             }
         }
         else
         {
             return "none";
         }
-		return a;
+		return res;
 	}
 
 

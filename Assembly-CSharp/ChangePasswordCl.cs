@@ -87,7 +87,7 @@ public class ChangePasswordCl : MonoBehaviour
 		func = GetComponent<ObvolixFunc>();
 		if (!func.CanUse) return "-1";
 
-		string a = "-1";
+		string res = "-1";
         if (IsChangePassBeg)
         {
             if (IsChangePass)
@@ -95,34 +95,34 @@ public class ChangePasswordCl : MonoBehaviour
 
                 if (ChangePassResult == "-2")
                 {
-                    a = "-2";//No Data To Change
+                    res = "-2";//No Data To Change
                 }
                 else
                 if (ChangePassResult == "-3")
                 {
-                    a = "-3";//Invalid ApiKey
+                    res = "-3";//Invalid ApiKey
                 }
                 else
                 if (ChangePassResult == "-4")
                 {
-                    a = "-4";//No Connection
+                    res = "-4";//No Connection
                 }
                 else
                 if (ChangePassResult == "1")
                 {
-                    a = "1";//Success
+                    res = "1";//Success
                 }
                 IsChangePassBeg = false;
             }
             else
             {
-                a = "2";
+                res = "2";
             }
         }
         else
         {
             return "none";
         }
-		return a;
+		return res;
 	}
 }

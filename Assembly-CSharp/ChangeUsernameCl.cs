@@ -85,7 +85,7 @@ public class ChangeUsernameCl : MonoBehaviour
 	{func = GetComponent<ObvolixFunc>();
 		if (!func.CanUse) return "-1";
 
-		string a = "-1";
+		string res = "-1";
         if (IsChangeUsernameBeg)
         {
             if (IsChangeUsername)
@@ -93,29 +93,29 @@ public class ChangeUsernameCl : MonoBehaviour
 
                 if (changeUsernameResult == "1")
                 {
-                    a = "1";//success
+                    res = "1";//success
                 }
                 else
                 if (changeUsernameResult == "-2")
                 {
-                    a = "-2";//username exists
+                    res = "-2";//username exists
                 }
                 else
                 {                    
-                    a = "-3";//error
+                    res = "-3";//error
                 }
                 IsChangeUsernameBeg = false;
             }
             else
             {
-                a = "2";
+                res = "2";
             }
         }
         else
         {
             return "none";
         }
-		return a;
+		return res;
 	}
 
 	

@@ -92,7 +92,7 @@ public class CodeMoarefCl : MonoBehaviour
 	{func = GetComponent<ObvolixFunc>();
 		if (!func.CanUse) return "-1";
 
-		string a = "-1";
+		string res = "-1";
         if (IsCodeMoarefBeg)
         {
             if (IsCodeMoaref)
@@ -100,32 +100,32 @@ public class CodeMoarefCl : MonoBehaviour
 
                 if (codeMoarefResult == "1")
                 {
-                    a = "1";//successfully
+                    res = "1";//successfully
                 }
                 else if (codeMoarefResult == "-2")
                 {
-                    a = "-2";//warning Done before
+                    res = "-2";//warning Done before
                 }
                 else if (codeMoarefResult == "0")
                 {
-                    a = "-3";//error
+                    res = "-3";//error
                 }
                 else if (codeMoarefResult == "-3")
                 {
-                    a = "-4";//warning dont have to do this
+                    res = "-4";//warning dont have to do this
                 }
                 IsCodeMoarefBeg = false;
             }
             else
             {
-                a = "2";
+                res = "2";
             }
         }
         else
         {
             return "none";
         }
-		return a;
+		return res;
 	}
 
     public string GetCodeMoaref()
@@ -281,7 +281,7 @@ public class CodeMoarefCl : MonoBehaviour
         func = GetComponent<ObvolixFunc>();
         if (!func.CanUse) return "-1";
 
-        string a = "-1";
+        string res = "-1";
         if (IsMoarefiCountBeg)
         {
             if (IsMoarefiCount)
@@ -289,24 +289,24 @@ public class CodeMoarefCl : MonoBehaviour
 
                 if (moarefiCountResult == "-1")
                 {
-                    a = "-3";//error
+                    res = "-3";//error
                 }
                 else
                 {
-                    a = moarefiCountResult;
+                    res = moarefiCountResult;
                 }
                 IsMoarefiCountBeg = false;
             }
             else
             {
-                a = "2";
+                res = "2";
             }
         }
         else
         {
             return "none";
         }
-        return a;
+        return res;
     }
 
     
@@ -409,7 +409,7 @@ public class CodeMoarefCl : MonoBehaviour
         func = GetComponent<ObvolixFunc>();
         if (!func.CanUse) return "-1";
 
-        string a = "-1";
+        string res = "-1";
         if (IsMoarefiCountAllBeg)
         {
             if (IsMoarefiCountAll)
@@ -417,24 +417,24 @@ public class CodeMoarefCl : MonoBehaviour
 
                 if (moarefiCountResultAll == "-1")
                 {
-                    a = "-3";//error
+                    res = "-3";//error
                 }
                 else
                 {
-                    a = moarefiCountResultAll;
+                    res = moarefiCountResultAll;
                 }
                 IsMoarefiCountAllBeg = false;
             }
             else
             {
-                a = "2";
+                res = "2";
             }
         }
         else
         {
             return "none";
         }
-        return a;
+        return res;
     }
 
     public bool IsMoarefiSetReward = false;
@@ -520,7 +520,7 @@ public class CodeMoarefCl : MonoBehaviour
         func = GetComponent<ObvolixFunc>();
         if (!func.CanUse) return "-1";
 
-        string a = "-1";
+        string res = "-1";
         if (IsMoarefiSetRewardBeg)
         {
             if (IsMoarefiSetReward)
@@ -528,24 +528,24 @@ public class CodeMoarefCl : MonoBehaviour
 
                 if (moarefiSetRewardResult == "-1")
                 {
-                    a = "-3";//error
+                    res = "-3";//error
                 }
                 else
                 {
-                    a = moarefiSetRewardResult;
+                    res = moarefiSetRewardResult;
                 }
                 IsMoarefiSetRewardBeg = false;
             }
             else
             {
-                a = "2";
+                res = "2";
             }
         }
         else
         {
             return "none";
         }
-        return a;
+        return res;
     }
 
     public int GetMoarefiSetRewardCount()

@@ -804,20 +804,20 @@ public class ElteTia : MonoBehaviour
 		if (!IsLeaderCatch)
 		{
 			leaderResults = LeaderResults.none;
-			string tmpStr = "0";
+			string periodTime = "0";
 			switch (timePeriod)
 			{
 				case TimePeriod.all:
-					tmpStr = "0";
+					periodTime = "0";
 					break;
 				case TimePeriod.day:
-					tmpStr = "1";
+					periodTime = "1";
 					break;
 				case TimePeriod.week:
-					tmpStr = "2";
+					periodTime = "2";
 					break;
 				case TimePeriod.mounth:
-					tmpStr = "3";
+					periodTime = "3";
 					break;
 			}
 			
@@ -835,11 +835,11 @@ public class ElteTia : MonoBehaviour
 	            {
 
 		            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-		            obvolixStarter.CallStatic("GetLeaderBoard", tmpStr, 0, DataName);
+		            obvolixStarter.CallStatic("GetLeaderBoard", periodTime, 0, DataName);
 	            }
 	            else
 	            {
-		            obvolixFunc.GetLeaderBoard(tmpStr, 0, DataName);
+		            obvolixFunc.GetLeaderBoard(periodTime, 0, DataName);
 	            }
             } else {
             	leaderResults = LeaderResults.NotInitialized;
@@ -855,20 +855,20 @@ public class ElteTia : MonoBehaviour
 			{
 				curPage += 1;
 				leaderResults = LeaderResults.none;
-				string tmpStr = "0";
+				string periodTime = "0";
 				switch (LastTmePeriod)
 				{
 					case TimePeriod.all:
-						tmpStr = "0";
+						periodTime = "0";
 						break;
 					case TimePeriod.day:
-						tmpStr = "1";
+						periodTime = "1";
 						break;
 					case TimePeriod.week:
-						tmpStr = "2";
+						periodTime = "2";
 						break;
 					case TimePeriod.mounth:
-						tmpStr = "3";
+						periodTime = "3";
 						break;
 				}
 				
@@ -883,11 +883,11 @@ public class ElteTia : MonoBehaviour
 		            {
 
 			            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-			            obvolixStarter.CallStatic("GetLeaderBoard", tmpStr, curPage, LastSortingData);
+			            obvolixStarter.CallStatic("GetLeaderBoard", periodTime, curPage, LastSortingData);
 		            }
 		            else
 		            {
-			            obvolixFunc.GetLeaderBoard(tmpStr, curPage, LastSortingData);
+			            obvolixFunc.GetLeaderBoard(periodTime, curPage, LastSortingData);
 		            }
 	            } else {
 	            	leaderResults = LeaderResults.NotInitialized;
@@ -903,20 +903,20 @@ public class ElteTia : MonoBehaviour
 				
 				curPage -= 1;
 				leaderResults = LeaderResults.none;
-				string tmpStr = "0";
+				string periodTime = "0";
 				switch (LastTmePeriod)
 				{
 					case TimePeriod.all:
-						tmpStr = "0";
+						periodTime = "0";
 						break;
 					case TimePeriod.day:
-						tmpStr = "1";
+						periodTime = "1";
 						break;
 					case TimePeriod.week:
-						tmpStr = "2";
+						periodTime = "2";
 						break;
 					case TimePeriod.mounth:
-						tmpStr = "3";
+						periodTime = "3";
 						break;
 				}
 
@@ -930,11 +930,11 @@ public class ElteTia : MonoBehaviour
 		            {
 
 			            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-			            obvolixStarter.CallStatic("GetLeaderBoard", tmpStr, curPage, LastSortingData);
+			            obvolixStarter.CallStatic("GetLeaderBoard", periodTime, curPage, LastSortingData);
 		            }
 		            else
 		            {
-			            obvolixFunc.GetLeaderBoard(tmpStr, curPage, LastSortingData);
+			            obvolixFunc.GetLeaderBoard(periodTime, curPage, LastSortingData);
 		            }
 	            } else {
 	            	leaderResults = LeaderResults.NotInitialized;
@@ -950,20 +950,20 @@ public class ElteTia : MonoBehaviour
 			{
 		    	curPage = page;
 				leaderResults = LeaderResults.none;
-				string tmpStr = "0";
+				string periodTime = "0";
 				switch (LastTmePeriod)
 				{
 					case TimePeriod.all:
-						tmpStr = "0";
+						periodTime = "0";
 						break;
 					case TimePeriod.day:
-						tmpStr = "1";
+						periodTime = "1";
 						break;
 					case TimePeriod.week:
-						tmpStr = "2";
+						periodTime = "2";
 						break;
 					case TimePeriod.mounth:
-						tmpStr = "3";
+						periodTime = "3";
 						break;
 				}
 
@@ -977,11 +977,11 @@ public class ElteTia : MonoBehaviour
 		            {
 
 			            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-			            obvolixStarter.CallStatic("GetLeaderBoard", tmpStr, curPage, LastSortingData);
+			            obvolixStarter.CallStatic("GetLeaderBoard", periodTime, curPage, LastSortingData);
 		            }
 		            else
 		            {
-			            obvolixFunc.GetLeaderBoard(tmpStr, curPage, LastSortingData);
+			            obvolixFunc.GetLeaderBoard(periodTime, curPage, LastSortingData);
 		            }
 	            } else {
 	            	leaderResults = LeaderResults.NotInitialized;
@@ -1006,20 +1006,20 @@ public class ElteTia : MonoBehaviour
 		if (!IsMyLeaderCatch) {
 			MyleaderResults = LeaderResults.none;
 
-			string tmpStr = "0";
+			string periodTime = "0";
 			switch (timePeriod)
 			{
 				case TimePeriod.all:
-					tmpStr = "0";
+					periodTime = "0";
 					break;
 				case TimePeriod.day:
-					tmpStr = "1";
+					periodTime = "1";
 					break;
 				case TimePeriod.week:
-					tmpStr = "2";
+					periodTime = "2";
 					break;
 				case TimePeriod.mounth:
-					tmpStr = "3";
+					periodTime = "3";
 					break;
 			}
 			
@@ -1034,12 +1034,12 @@ public class ElteTia : MonoBehaviour
 	            {
 
 		            AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-		            obvolixStarter.CallStatic("GetMyLeaderBoard", tmpStr, DataName);
+		            obvolixStarter.CallStatic("GetMyLeaderBoard", periodTime, DataName);
 
 	            }
 	            else
 	            {
-		            obvolixFunc.GetMyLeaderBoard(tmpStr, DataName);
+		            obvolixFunc.GetMyLeaderBoard(periodTime, DataName);
 	            }
             } else {
             	MyleaderResults = LeaderResults.NotInitialized;
@@ -1449,17 +1449,17 @@ public class ElteTia : MonoBehaviour
 	// گرفتن سوال امنیتی از بازیکن جایگزین
 
 	public string getSecurityQuestion() {
-		string name = "";
+		string question = "";
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-			name = obvolixStarter.CallStatic<string>("getSecurityQuestion");
+			question = obvolixStarter.CallStatic<string>("getSecurityQuestion");
 		}
 		else
 		{
-			name = obvolixFunc.getSecurityQuestion();
+			question = obvolixFunc.getSecurityQuestion();
 		}
-        return name;
+        return question;
 	}
 
 	// لاگین کردن بازیکن با سیستم ثبت نام شماره تلفن
@@ -2093,9 +2093,7 @@ public class ElteTia : MonoBehaviour
 	        AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
 	        
 
-	        string d =  obvolixStarter.CallStatic<string>("GetNickName");
-
-	        return d;
+	        return obvolixStarter.CallStatic<string>("GetNickName");
         }
         else
         {
@@ -2109,9 +2107,7 @@ public class ElteTia : MonoBehaviour
 	        AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
 	        
 
-	        string d =  obvolixStarter.CallStatic<string>("GetPhoneNo");
-
-	        return d;
+	        return obvolixStarter.CallStatic<string>("GetPhoneNo");
         }
         else
         {
@@ -2125,9 +2121,7 @@ public class ElteTia : MonoBehaviour
 	        AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
 	        
 
-	        string d =  obvolixStarter.CallStatic<string>("GetUserName");
-
-	        return d;
+	        return obvolixStarter.CallStatic<string>("GetUserName");
         }
         else
         {
@@ -2142,9 +2136,7 @@ public class ElteTia : MonoBehaviour
 	        AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
 	        
 
-	        string d =  obvolixStarter.CallStatic<string>("GetCodeMoaref");
-
-	        return d;
+	        return obvolixStarter.CallStatic<string>("GetCodeMoaref");
         }
         else
         {
@@ -2159,14 +2151,11 @@ public class ElteTia : MonoBehaviour
 	        AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
 	        
 
-	        string d =  obvolixStarter.CallStatic<string>("GetPLayerId");
-
-	        return d;
+	        return obvolixStarter.CallStatic<string>("GetPLayerId");
         }
         else
         {
-	        string d =  obvolixFunc.GetPLayerId(); 
-	        return d;
+	        return obvolixFunc.GetPLayerId(); 
         }
     }
 
@@ -3041,24 +3030,24 @@ public class ElteTia : MonoBehaviour
 			    default:
 			    	if (result.Contains("playerId") && result.Contains("score")) {
 			    		IsGetSavedLeagueDatas = false;
-					    string gg = LeagueDatasResultJsonString.Replace("{","").Replace("}","").Replace("\"","");
-					    string[] ggg = gg.Split(',');
-					    string tmpUserId = "";
-					    for (int i=0; i<ggg.Length;i++) {
-					    	string[] gggg = ggg[i].Split(':');
-					    	if (gggg.Length > 1) {
-					    		if (gggg[0].ToString().Trim() == "id") {
-					    			tmpUserId = gggg[1].ToString().Trim();
+					    string fieldsText = LeagueDatasResultJsonString.Replace("{","").Replace("}","").Replace("\"","");
+					    string[] pairs = fieldsText.Split(',');
+					    string leagueId = "";
+					    for (int i=0; i<pairs.Length;i++) {
+					    	string[] pair = pairs[i].Split(':');
+					    	if (pair.Length > 1) {
+					    		if (pair[0].Trim() == "id") {
+					    			leagueId = pair[1].Trim();
 					    		}
 					    	}
 					    }
 
-					    if(tmpUserId != "") {
-						    for (int i=0; i<ggg.Length;i++) {
-						    	string[] gggg = ggg[i].Split(':');
+					    if(leagueId != "") {
+						    for (int i=0; i<pairs.Length;i++) {
+						    	string[] pair = pairs[i].Split(':');
 
-						    	if (gggg.Length > 1) {
-						    		SetDataLeague(gggg[0].ToString().Trim(), gggg[1].ToString().Trim(), tmpUserId, false);
+						    	if (pair.Length > 1) {
+						    		SetDataLeague(pair[0].Trim(), pair[1].Trim(), leagueId, false);
 						    	}
 						    }
 						    getSavedLeagueDataResult = GetSavedLeagueDataResult.success;
@@ -4742,31 +4731,31 @@ public class ElteTia : MonoBehaviour
 	}
 
 	public string GetServerLastVersion() {
-        string d = "";
+        string version = "";
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-			d = obvolixStarter.CallStatic<string>("GetServerLastVersion");
+			version = obvolixStarter.CallStatic<string>("GetServerLastVersion");
 		}
 		else
 		{
-			d = obvolixFunc.GetServerLastVersion();
+			version = obvolixFunc.GetServerLastVersion();
 		}
-        return d;
+        return version;
     }
 
     public string GetDownloadLink() {
-        string d = "";
+        string link = "";
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-			d = obvolixStarter.CallStatic<string>("GetDownloadLink");
+			link = obvolixStarter.CallStatic<string>("GetDownloadLink");
 		}
 		else
 		{
-			d = obvolixFunc.GetDownloadLink();
+			link = obvolixFunc.GetDownloadLink();
 		}
-        return d;
+        return link;
     }
 
 	// REGISTER CODE
@@ -5122,17 +5111,17 @@ public class ElteTia : MonoBehaviour
 
 	public string GetDeviceUniqueId()
 	{
-		string d = "";
+		string uniqueId = "";
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			AndroidJavaClass obvolixStarter = new AndroidJavaClass("arp.com.obvolix.starter");
-			d = obvolixStarter.CallStatic<string>("GetDeviceUniqueId");
+			uniqueId = obvolixStarter.CallStatic<string>("GetDeviceUniqueId");
 			}
 		else
 		{
-			d = obvolixFunc.GetDeviceUniqueId();
+			uniqueId = obvolixFunc.GetDeviceUniqueId();
 		}
-		return d;
+		return uniqueId;
 	}
 
 

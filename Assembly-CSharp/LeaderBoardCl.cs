@@ -20,24 +20,24 @@ public class LeaderBoardCl : MonoBehaviour {
         func = GetComponent<ObvolixFunc>();
         if (!func.CanUse)
             return "-1";
-        string s = "-1";
+        string res = "-1";
         if (IsLeaderCatchedDataRecieved)
         {
             if (IsLeaderCatched)
             {
-                s = "1";
+                res = "1";
             }
             else
             {
-                s = "0";
+                res = "0";
             }
         }
         else
         {
-            s = "2";
+            res = "2";
         }
 
-        return s;
+        return res;
     }
 
     public string GetLeaderResult()
@@ -48,7 +48,7 @@ public class LeaderBoardCl : MonoBehaviour {
         return LeaderData;
     }
 
-    public void GetLeaderBoard(string PeriodTime, int pageN0, string[] DataName)
+    public void GetLeaderBoard(string PeriodTime, int pageNo, string[] DataName)
     {
         func = GetComponent<ObvolixFunc>();
         IsLeaderCatchedDataRecieved = false;
@@ -78,12 +78,12 @@ public class LeaderBoardCl : MonoBehaviour {
 
             if (func.ServerName.CompareTo("") != 0)
             {
-                StartCoroutine(_GetLeaderBoard(DataNameStr, pageN0, PeriodTime));
+                StartCoroutine(_GetLeaderBoard(DataNameStr, pageNo, PeriodTime));
             }
         }//if
     }
 
-    IEnumerator _GetLeaderBoard(string SortingFields, int pageN0, string PeriodTime)
+    IEnumerator _GetLeaderBoard(string SortingFields, int pageNo, string PeriodTime)
     {
         func = GetComponent<ObvolixFunc>();
         func.playerId = func.readFile(func.FolderPathDt, "pid15.arp");
@@ -96,7 +96,7 @@ public class LeaderBoardCl : MonoBehaviour {
         frm.AddField("data", DataToSend);
         frm.AddField("playerId", func.playerId);
         frm.AddField("apikey", func.apiKey);
-        frm.AddField("page", pageN0.ToString());
+        frm.AddField("page", pageNo.ToString());
         frm.AddField("md", func.md5("dtgetdatal" + func.playerId + "**"));
         frm.AddField("ttnc", DateTime.Now.Ticks.ToString());
         //*********************************************************************
@@ -293,24 +293,24 @@ public class LeaderBoardCl : MonoBehaviour {
         if (!func.CanUse)
             return "-1";
 
-        string s = "-1";
+        string res = "-1";
         if (IsMyLeaderCatchedDataRecieved)
         {
             if (IsMyLeaderCatched)
             {
-                s = "1";
+                res = "1";
             }
             else
             {
-                s = "0";
+                res = "0";
             }
         }
         else
         {
-            s = "2";
+            res = "2";
         }
 
-        return s;
+        return res;
     }
 
     public string GetMyLeaderResult()

@@ -635,8 +635,7 @@ public class LeagueCl : MonoBehaviour
     public void SetDataLeague(string DataName, string Value, string LeagueId, bool IsSyncNow)
     {
         func = GetComponent<ObvolixFunc>();
-        string toSaveP = null;
-        toSaveP = CryptoHelperClSln.CryptoHelper.Encrypt("league_dt_obvolix_" + LeagueId + "_" + DataName);
+        string toSaveP = CryptoHelperClSln.CryptoHelper.Encrypt("league_dt_obvolix_" + LeagueId + "_" + DataName);
         string toSaveV = CryptoHelperClSln.CryptoHelper.Encrypt(Value);
         string DTSaved = func.readFile(func.FolderPathMe, "dtNL_" + LeagueId + ".arp");
         if (DTSaved == "none" || DTSaved.Trim() == "")

@@ -271,9 +271,9 @@ IEnumerator _LoginCheckCodeTaied(string _CodeTaied){
 	IsCheckCodeTaiedLogin=false;
 	func.CodeTaied=func.readFile(func.FolderPathDt,"act15.arp");
 
-		int cnt=-1;
-		Int32.TryParse(_CodeTaied, out cnt);
-		if(cnt>0)
+		int enteredCode=-1;
+		Int32.TryParse(_CodeTaied, out enteredCode);
+		if(enteredCode>0)
 		{
 
 		if(int.Parse(_CodeTaied)==int.Parse(func.CodeTaied))

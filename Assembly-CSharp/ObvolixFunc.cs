@@ -193,10 +193,10 @@ public class ObvolixFunc : MonoBehaviour
     ///LoginCheck
     public bool IsLogined()
     {
-        string nm = readFile("dt", "un15.arp");
-        Debug.Log ("nm: " + nm);
-        if (nm.Trim () != "none" && nm.Trim() != "") {
-			if (nm.Trim ().Contains ("player_")) {
+        string userName = readFile("dt", "un15.arp");
+        Debug.Log ("userName: " + userName);
+        if (userName.Trim () != "none" && userName.Trim() != "") {
+			if (userName.Trim ().Contains ("player_")) {
 				playerPhoneNo = readFile (FolderPathDt, "ph15.arp");
 				playerEmail = readFile (FolderPathDt, "em15.arp");
 				Debug.Log ("playerPhoneNo: " + playerPhoneNo);
@@ -341,8 +341,8 @@ public class ObvolixFunc : MonoBehaviour
     //Get Information of Player Country
     public IEnumerator GetCountry()
     {
-        string pstVal = readFile("", "cst.arp");
-        if (pstVal.CompareTo("") == 0 || pstVal.Contains("none"))
+        string savedCountry = readFile("", "cst.arp");
+        if (savedCountry.CompareTo("") == 0 || savedCountry.Contains("none"))
         {
             using UnityWebRequest www = UnityWebRequest.Get("http://ip-api.com/json");
             www.SetRequestHeader("Cache-Control", "max-age=0, no-cache, no-store");
@@ -439,15 +439,15 @@ public class ObvolixFunc : MonoBehaviour
     }
     public void writeFile(string FolderName, string FileName, string Content)
     {
-        string ncnCont = CryptoHelper.Encrypt(Content);
+        string encryptedContent = CryptoHelper.Encrypt(Content);
         if (FolderName == "obvolix")
         {
-            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderName + "/" + FileName, ncnCont);
+            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderName + "/" + FileName, encryptedContent);
 
         }
         else
         {
-            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderName + "/" + FileName, ncnCont);
+            File.WriteAllText(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "/" + FolderPath + "/" + FolderName + "/" + FileName, encryptedContent);
 
         }
     }
@@ -472,8 +472,7 @@ public class ObvolixFunc : MonoBehaviour
     ///Custome Data
     public void SetData(string DataName, string Value, ElteTia.SyncType syncType)
     {
-        string pName = null;
-        pName = CryptoHelper.Encrypt(DataName);
+        string pName = CryptoHelper.Encrypt(DataName);
         string pVal = CryptoHelper.Encrypt(Value);
         if (syncType == ElteTia.SyncType.Sync)
         {
@@ -1020,12 +1019,12 @@ public class ObvolixFunc : MonoBehaviour
                     if (res.Contains("cTaied"))
                     {
                         ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
-                        string r = N["cTaied"].Value;
-                        if (r == "1")
+                        string cTaied = N["cTaied"].Value;
+                        if (cTaied == "1")
                         {
                             ConcurentUser = "1";
                         }
-                        else if (r == "3")
+                        else if (cTaied == "3")
                         {
                             ConcurentUser = "3";
                         }

@@ -342,9 +342,9 @@ public class RegisterCl : MonoBehaviour {
         IsCheckCodeTaiedBeg = true;
         IsCheckCodeTaied = false;
         func.CodeTaied = func.readFile(func.FolderPathDt, "act15.arp");
-        int cnt = -1;
-        int.TryParse(_CodeTaied, out cnt);
-        if (cnt > 0)//ترای پارس موفقیت امیز بوده است
+        int enteredCode = -1;
+        int.TryParse(_CodeTaied, out enteredCode);
+        if (enteredCode > 0)//ترای پارس موفقیت امیز بوده است
         {
             //***********************تطابق رمز فاز دوم وارد شده با رمز فاز اول*************************
             if (int.Parse(_CodeTaied) == int.Parse(func.CodeTaied))
@@ -501,10 +501,9 @@ public class RegisterCl : MonoBehaviour {
     public string getSecurityQuestion()
     {
         func = GetComponent<ObvolixFunc>();
-        func.FolderPathDt = func.FolderPathDt;
         
-        string t = "";
-        int gi = 0;
+        string question = "";
+        int questionIndex = 0;
         string sqqi_ = func.GetData("sqqi");
         if (sqqi_.Trim() == "none" || sqqi_.Trim()=="")
         {
@@ -513,33 +512,33 @@ public class RegisterCl : MonoBehaviour {
         }
         else
         {
-            gi = int.Parse(sqqi_);
-            gi++;
-            if(gi > 4)
+            questionIndex = int.Parse(sqqi_);
+            questionIndex++;
+            if(questionIndex > 4)
             {
-                gi = 0;
+                questionIndex = 0;
             }
-            func.SetData("sqqi",gi.ToString(), ElteTia.SyncType.Local);
+            func.SetData("sqqi",questionIndex.ToString(), ElteTia.SyncType.Local);
         }
-        switch (gi)
+        switch (questionIndex)
         {
             case 0:
-                t = "نام گل مورد علاقه شما چیست";
+                question = "نام گل مورد علاقه شما چیست";
     break;
             case 1:
-                t = "نام مدرسه ابتدایی شما چیست";
+                question = "نام مدرسه ابتدایی شما چیست";
             break;
             case 2:
-                t = "بهترین دوست زمانی کودکی شما کیست";
+                question = "بهترین دوست زمانی کودکی شما کیست";
             break;
             case 3:
-                t = "قهرمان ورزشی شما کیست";
+                question = "قهرمان ورزشی شما کیست";
             break;
             case 4:
-                t = "نام مستعار دوران کودکی شما چه بود";
+                question = "نام مستعار دوران کودکی شما چه بود";
             break;
         }
-        return t;
+        return question;
     }
     public string RegisterResult()
     {

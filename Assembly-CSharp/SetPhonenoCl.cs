@@ -150,10 +150,10 @@ public class SetPhonenoCl : MonoBehaviour {
         IsCheckCodeTaiedBegSetPhoneNo = true;
         IsCheckCodeTaiedSetPhoneNo = false;
         func.CodeTaied = func.readFile(func.FolderPathDt, "act15.arp");
-        int cnt = -1;
-        int.TryParse(_CodeTaied, out cnt);
+        int enteredCode = -1;
+        int.TryParse(_CodeTaied, out enteredCode);
         
-        if (cnt > 0)
+        if (enteredCode > 0)
         {
             if (int.Parse(_CodeTaied) == int.Parse(func.CodeTaied))
             {

@@ -59,7 +59,7 @@ public class ChangeNickNameCl : MonoBehaviour
                 if (res.Contains("result"))
                 {
                     ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
-                    string result = N["result"].Value.ToString();
+                    string result = N["result"].Value;
 
                     if (result == "1")
                         func.writeFile(func.FolderPathDt, "nm15.arp", newNickName);

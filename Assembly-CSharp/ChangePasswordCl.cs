@@ -62,7 +62,7 @@ public class ChangePasswordCl : MonoBehaviour
                 if (res.Contains("result"))
                 {
                     ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
-                    string result = N["result"].Value.ToString();
+                    string result = N["result"].Value;
 
                     ChangePassResult = result;
                 }

@@ -241,9 +241,9 @@ public class CodeMoarefCl : MonoBehaviour
                 {
                     moarefiCountResult = "1";
                     ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
-                    MoarefiCount = int.Parse(N["code"].Value.ToString());
-                    MoarefiCountAppShare = int.Parse(N["app"].Value.ToString());
-                    MoarefiCountVideoShare = int.Parse(N["video"].Value.ToString());
+                    MoarefiCount = int.Parse(N["code"].Value);
+                    MoarefiCountAppShare = int.Parse(N["app"].Value);
+                    MoarefiCountVideoShare = int.Parse(N["video"].Value);
                 }
             }
             else
@@ -369,9 +369,9 @@ public class CodeMoarefCl : MonoBehaviour
                 {
                     moarefiCountResultAll = "1";
                     ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
-                    MoarefiCountAll = int.Parse(N["code"].Value.ToString());
-                    MoarefiCountAllAppShare = int.Parse(N["app"].Value.ToString());
-                    MoarefiCountAllVideoShare = int.Parse(N["video"].Value.ToString());
+                    MoarefiCountAll = int.Parse(N["code"].Value);
+                    MoarefiCountAllAppShare = int.Parse(N["app"].Value);
+                    MoarefiCountAllVideoShare = int.Parse(N["video"].Value);
                 }
             }
             else
@@ -496,9 +496,9 @@ public class CodeMoarefCl : MonoBehaviour
                 {
                     moarefiSetRewardResult = "1";
                     ObvoLixJSONNode N = ObvoLixJSON.Parse(res);
-                    MoarefiSetReward = int.Parse(N["code"].Value.ToString());
-                    MoarefiSetRewardAppShare = int.Parse(N["app"].Value.ToString());
-                    MoarefiSetRewardVideoShare = int.Parse(N["video"].Value.ToString());
+                    MoarefiSetReward = int.Parse(N["code"].Value);
+                    MoarefiSetRewardAppShare = int.Parse(N["app"].Value);
+                    MoarefiSetRewardVideoShare = int.Parse(N["video"].Value);
                 }
             }
             else

@@ -42,7 +42,7 @@ public class EachLeaguePlace : MonoBehaviour
 
     private void Obvolix_OnGetSavedLeagueDatas(ElteTia.GetSavedLeagueDataResult GetSavedLeagueDataResultResult)
     {
-        txtResult.text = obvolix.LeagueDatasResultJsonString.ToString();
+        txtResult.text = obvolix.LeagueDatasResultJsonString;
     }
 
     public void SetData()

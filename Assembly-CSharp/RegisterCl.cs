@@ -90,13 +90,13 @@ public class RegisterCl : MonoBehaviour {
                     var N = ObvoLixJSON.Parse(res);
 
 
-                    func.playerId = N["pid"].Value.ToString();
-                    func.playerName = N["plname"].Value.ToString();
-                    func.playerEmail = N["plemail"].Value.ToString();
-                    func.playerPhoneNo = N["plphone"].Value.ToString();
-                    func.CodeTaied = N["cTaied"].Value.ToString();
-                    func.playerUserName = N["username"].Value.ToString();
-                    func.codeMoaref = N["code"].Value.ToString();
+                    func.playerId = N["pid"].Value;
+                    func.playerName = N["plname"].Value;
+                    func.playerEmail = N["plemail"].Value;
+                    func.playerPhoneNo = N["plphone"].Value;
+                    func.CodeTaied = N["cTaied"].Value;
+                    func.playerUserName = N["username"].Value;
+                    func.codeMoaref = N["code"].Value;
                     int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
@@ -196,7 +196,7 @@ public class RegisterCl : MonoBehaviour {
 
                     var N = ObvoLixJSON.Parse(res);
 
-                    func.CodeTaied = N["cTaied"].Value.ToString();
+                    func.CodeTaied = N["cTaied"].Value;
                     int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
@@ -295,7 +295,7 @@ public class RegisterCl : MonoBehaviour {
                 {
                     var N = ObvoLixJSON.Parse(res);
 
-                    func.CodeTaied = N["cTaied"].Value.ToString();
+                    func.CodeTaied = N["cTaied"].Value;
                     int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
@@ -399,13 +399,13 @@ public class RegisterCl : MonoBehaviour {
                         var N = ObvoLixJSON.Parse(res);
 
 
-                        func.playerId = N["pid"].Value.ToString();
-                        func.playerName = N["plname"].Value.ToString();
-                        func.playerEmail = N["plemail"].Value.ToString();
-                        func.playerPhoneNo = N["plphone"].Value.ToString();
-                        func.CodeTaied = N["cTaied"].Value.ToString();
-                        func.playerUserName = N["username"].Value.ToString();
-                        func.codeMoaref = N["code"].Value.ToString();
+                        func.playerId = N["pid"].Value;
+                        func.playerName = N["plname"].Value;
+                        func.playerEmail = N["plemail"].Value;
+                        func.playerPhoneNo = N["plphone"].Value;
+                        func.CodeTaied = N["cTaied"].Value;
+                        func.playerUserName = N["username"].Value;
+                        func.codeMoaref = N["code"].Value;
                         int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                         if (ct == -2)
                         {
@@ -631,10 +631,10 @@ public class RegisterCl : MonoBehaviour {
             if (www.downloadHandler.text.Contains("pid"))
             {
                 var json = ObvoLixJSON.Parse(www.downloadHandler.text);
-                func.playerId = json["pid"].Value.ToString();
-                func.playerName = json["plname"].Value.ToString();
-                func.playerEmail = json["plemail"].Value.ToString();
-                func.playerPhoneNo = json["plphone"].Value.ToString();
+                func.playerId = json["pid"].Value;
+                func.playerName = json["plname"].Value;
+                func.playerEmail = json["plemail"].Value;
+                func.playerPhoneNo = json["plphone"].Value;
 
                 CodeTaied = "123456789";
                 /////////فایل پلیر آی دی را با رمز کد تایید ذخیره کن

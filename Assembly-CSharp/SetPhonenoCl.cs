@@ -60,7 +60,7 @@ public class SetPhonenoCl : MonoBehaviour {
                 if (res.Contains("pid"))
                 {
                     var N = ObvoLix.ObvoLixJSON.Parse(res);
-                    func.CodeTaied = N["cTaied"].Value.ToString();
+                    func.CodeTaied = N["cTaied"].Value;
                     int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                     if (ct == -2)
                     {
@@ -198,8 +198,8 @@ public class SetPhonenoCl : MonoBehaviour {
                         {
 
                             var N = ObvoLix.ObvoLixJSON.Parse(res);
-                            func.playerPhoneNo = N["plphone"].Value.ToString();
-                            func.CodeTaied = N["cTaied"].Value.ToString();
+                            func.playerPhoneNo = N["plphone"].Value;
+                            func.CodeTaied = N["cTaied"].Value;
                             int ct = int.TryParse(func.CodeTaied, out int code) ? code : -3;
                             if (ct == -2)
                             {

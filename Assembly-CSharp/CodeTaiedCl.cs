@@ -18,8 +18,7 @@ public class CodeTaiedCl : MonoBehaviour
         func = GetComponent<ObvolixFunc>();
         if (func.CanSendCodeTaied)
         {
-            var currentTime = Time.time;
-            Delay = currentTime - func.startTimeCodeTaied;
+            Delay = Time.time - func.startTimeCodeTaied;
             if (Delay > 60)
             {
                 func.startTimeCodeTaied = Time.time;
@@ -44,8 +43,7 @@ public class CodeTaiedCl : MonoBehaviour
     public int GetTimeForResendCodeTaied()
     {
         func = GetComponent<ObvolixFunc>();
-        var currentTime = Time.time;
-        Delay = currentTime - func.startTimeCodeTaied;
+        Delay = Time.time - func.startTimeCodeTaied;
         int CondeTaiedTime = (int)(60 - Delay);
         if (CondeTaiedTime < 0)
         {

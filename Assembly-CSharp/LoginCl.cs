@@ -50,8 +50,7 @@ public class LoginCl : MonoBehaviour
 		func.writeFile(func.FolderPathDt,"ppnt15.arp",phoneno);
 
 
-		string data=phoneno;
-		string DataToSend=CryptoHelper.Encrypt(data);
+		string DataToSend=CryptoHelper.Encrypt(phoneno);
 
 		string imei =SystemInfo.deviceUniqueIdentifier;
 		string BRAND = SystemInfo.deviceName;
@@ -179,8 +178,7 @@ func.startTimeCodeTaied = Time.time;
 		func.writeFile(func.FolderPathDt,"ppnte15.arp",email);
 
 
-		string data=email;
-		string DataToSend=CryptoHelper.Encrypt(data);
+		string DataToSend=CryptoHelper.Encrypt(email);
 
 		string imei =SystemInfo.deviceUniqueIdentifier;
 		string BRAND = SystemInfo.deviceName;

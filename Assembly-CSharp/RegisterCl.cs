@@ -163,8 +163,7 @@ public class RegisterCl : MonoBehaviour {
             func.playerId = func.readFile(func.FolderPathDt, "pid15.arp");
             func.apiKey = func.readFile(func.FolderPathDt, Application.companyName + Application.productName + ".arp");
             func.writeFile(func.FolderPathDt, "ppnt15.arp", PhoneNo);
-            string data = PhoneNo;
-            string DataToSend = CryptoHelperClSln.CryptoHelper.Encrypt(data);
+            string DataToSend = CryptoHelperClSln.CryptoHelper.Encrypt(PhoneNo);
             string imei = SystemInfo.deviceUniqueIdentifier;
             string BRAND = SystemInfo.deviceName;
             string MODEL = SystemInfo.deviceModel;
@@ -263,8 +262,7 @@ public class RegisterCl : MonoBehaviour {
             func.playerId = func.readFile(func.FolderPathDt, "pid15.arp");
             func.apiKey = func.readFile(func.FolderPathDt, Application.companyName + Application.productName + ".arp");
             func.writeFile(func.FolderPathDt, "ppnte15.arp", email);
-            string data = email;
-            string DataToSend = CryptoHelperClSln.CryptoHelper.Encrypt(data);
+            string DataToSend = CryptoHelperClSln.CryptoHelper.Encrypt(email);
             string imei = SystemInfo.deviceUniqueIdentifier;
             string BRAND = SystemInfo.deviceName;
             string MODEL = SystemInfo.deviceModel;
